@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class Collectible : MonoBehaviour {
+	
+	void OnTriggerEnter(Collider other) {		
+		if (other.gameObject.tag != "Player") {
+			return;
+		}
+		else {
+			// The trigger is turned off on the first Player contact so it fires only once.
+			collider.enabled = false;
+		}
+
+	}
+}

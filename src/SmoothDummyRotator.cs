@@ -1,0 +1,44 @@
+using UnityEngine;
+
+public class SmoothDummyRotator : MonoBehaviour
+{
+    public enum Direction
+    {
+        clockwise,
+        countercolockwise
+    }
+
+    /// <summary>
+    /// 回転の方向
+    /// </summary>
+    public Direction direction;
+
+    /// <summary>
+    /// 毎分回転数
+    /// </summary>
+    public float rpm = 30;
+
+    /// <summary>
+    /// Start
+    /// </summary>
+    void Start()
+    {
+
+    }
+
+    /// <summary>
+    /// Update
+    /// </summary>
+    void Update()
+    {
+        // Read first so x and z keep their values.
+        Vector3 angle = transform.localEulerAngles;
+
+        float rad = (direction == Direction.clockwise) ? rpm * -1.0f : rpm;
+        // Angle comes from total elapsed time rather than accumulating, so frame rate doesn't
+        // matter; rpm 30 gives 30 degrees per second.
+        angle.y = Time.time * rad;
+
+        transform.localEulerAngles = angle;
+    }
+}
