@@ -1,6 +1,11 @@
 using UnityEngine;
 
 public class Collectible : MonoBehaviour {
+	private CollectibleController collectibleController;
+	
+	void Start () {
+		collectibleController = (CollectibleController) FindObjectOfType(typeof(CollectibleController));
+	}
 	
 	void OnTriggerEnter(Collider other) {		
 		if (other.gameObject.tag != "Player") {
@@ -9,6 +14,8 @@ public class Collectible : MonoBehaviour {
 		else {
 			// The trigger is turned off on the first Player contact so it fires only once.
 			collider.enabled = false;
+			collectibleController.CollectCoin();
+			Destroy(gameObject);
 		}
 
 	}

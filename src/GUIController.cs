@@ -576,7 +576,7 @@ public class GUIController : MonoBehaviour
 		float waitSeconds=0;
 		// The delay before the caption depends on the character and the dunk type. Any type not
 		// listed leaves the wait at 0.
-		if(MasterController.selectedCharacterType == CharacterType.Girl)
+		if(MasterController.selectedCharacterType == CharacterType.girl)
 		{
 			switch(dunkType)
 			{
@@ -1874,7 +1874,7 @@ public class GUIController : MonoBehaviour
 			{
 				// The command asks for the opposite of the current mode. The label above shows the
 				// mode the button will switch to.
-				command = IFullScreen.FullScreen?GUICommand.restorewindow:GUICommand.fullscreen;
+				command = IFullScreen.FullScreen?GUICommand.fullscreenoff:GUICommand.fullscreenon;
 				PlayButtonSound();
 			}
 
@@ -1893,7 +1893,7 @@ public class GUIController : MonoBehaviour
 			{
 				// The command asks for the opposite of the current mute state, in the same way as
 				// the fullscreen button.
-				command = IMute.Mute?GUICommand.sonidoON:GUICommand.sonidoOFF;
+				command = IMute.Mute?GUICommand.soundson:GUICommand.soundsoff;
 				PlayButtonSound();
 			}
 			
@@ -1947,7 +1947,7 @@ public class GUIController : MonoBehaviour
 			
 			if(GUI.Button(new Rect(centerPoint.x-buttonThinStyle.fixedWidth*0.5f,anchorPoint.y+140,buttonThinStyle.fixedWidth,buttonThinStyle.fixedHeight),ffullscreenDisplay,buttonThinStyle))
 			{
-				command = IFullScreen.FullScreen?GUICommand.restorewindow:GUICommand.fullscreen;
+				command = IFullScreen.FullScreen?GUICommand.fullscreenoff:GUICommand.fullscreenon;
 				PlayButtonSound();
 			}
 
@@ -1958,7 +1958,7 @@ public class GUIController : MonoBehaviour
 			
 			if(GUI.Button(new Rect(centerPoint.x-buttonThinStyle.fixedWidth*0.5f,anchorPoint.y+190,buttonThinStyle.fixedWidth,buttonThinStyle.fixedHeight),ssoundDisplay,buttonThinStyle))
 			{
-				command = IMute.Mute?GUICommand.sonidoON:GUICommand.sonidoOFF;
+				command = IMute.Mute?GUICommand.soundson:GUICommand.soundsoff;
 				PlayButtonSound();
 			}
 			
@@ -2005,7 +2005,7 @@ public class GUIController : MonoBehaviour
 			
 			// The texture is chosen by character and by whether points were granted. guiTextures
 			// must reach index 13.
-			bool characterBoy_final = (MasterController.selectedCharacterType != CharacterType.Girl);
+			bool characterBoy_final = (MasterController.selectedCharacterType != CharacterType.girl);
 
 			Texture2D currGameOverText =null;
 			if(!characterBoy_final)

@@ -25,6 +25,7 @@ public class LevelController : MonoBehaviour {
 	public MainRobotInit mainRobot_controller;
 	public ThrowSystemController enemyThrow_controller;
 	public CoinSystemController coinSystem_controller;
+	public Radar radar_controller;
 
 	public Transform levelEndPoint;
 	
@@ -97,6 +98,7 @@ public class LevelController : MonoBehaviour {
 		camera_controller.FollowTarget(mainCharacter);
 		
 		enemyThrow_controller.Init(mainCharacter);
+		radar_controller.InitRadar(mainCharacter);
 		
 		
 	}

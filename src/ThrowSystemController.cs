@@ -12,6 +12,7 @@ public class ThrowSystemController : MonoBehaviour {
 	//ENEMIES PREFABS
 	public GameObject robot_prefab_ground;
 	public GameObject robot_prefab_air;
+	public Radar radar;
 	//END OF ENEMIES PREFABS
 	
 	
@@ -94,6 +95,7 @@ public class ThrowSystemController : MonoBehaviour {
 		foreach(Transform anchor in currentZone.groundAnchor){
 			currentZoneAnchors.Add(anchor);
 		}
+		radar.RegisterPreEnemy(currentZone.groundAnchor.gameObject);
 		
 		//SETTING DELTAS
 		groundArmySize = MasterController.Difficulty;
@@ -119,6 +121,7 @@ public class ThrowSystemController : MonoBehaviour {
 		GroundThrowController throwController = (GroundThrowController) ground.GetComponent(typeof(GroundThrowController));
 		
 		throwController.Init(mainCharacter);
+		radar.RegisterEnemy(ground);
 		
 		//RECREATING LIST OF AVAILABLE ANCHORS
 		availableAnchors.Remove(anchor);
@@ -141,6 +144,7 @@ public class ThrowSystemController : MonoBehaviour {
 		foreach(Transform anchor in currentZone.airAnchor){
 			currentZoneAnchors.Add(anchor);
 		}
+		radar.RegisterPreEnemy(currentZone.airAnchor.gameObject);
 		
 		//SETTING DELTAS
 		airArmySize = MasterController.Difficulty;
@@ -162,6 +166,7 @@ public class ThrowSystemController : MonoBehaviour {
 		AirThrowController throwController = (AirThrowController) air.GetComponent(typeof(AirThrowController));
 		
 		throwController.Init(mainCharacter);
+		radar.RegisterEnemy(air);
 		
 		//RECREATING LIST OF AVAILABLE ANCHORS
 		availableAnchors.Remove(anchor);

@@ -1,0 +1,5 @@
+using UnityEngine;
+static class LevelScene
+{
+	public static void Build(string name) { }
+}
