@@ -59,26 +59,26 @@ public static class MainScene
 
 	public static void Build()
 	{
-		GameObject camera = global::Build.Object("Main Camera", null, new Vector3(0, 1, -10));
+		GameObject camera = Make.Object("Main Camera", null, new Vector3(0, 1, -10));
 		camera.tag = "MainCamera";
-		global::Build.Add<Camera>(camera);
+		Make.Add<Camera>(camera);
 
-		Transform root = global::Build.Object("LockLoad", null).transform;
-		global::Build.Add<LockLoad>(root.gameObject);
+		Transform root = Make.Object("LockLoad", null).transform;
+		Make.Add<LockLoad>(root.gameObject);
 
-		MasterController master = global::Build.Child<MasterController>("MasterController", root, Vector3.zero);
-		GUIController gui = global::Build.Child<GUIController>("GUIController", root, Vector3.zero);
-		SoundController sound = global::Build.Child<SoundController>("SoundController", root, Vector3.zero);
-		ScoreController score = global::Build.Child<ScoreController>("ScoreController", root, Vector3.zero);
-		CookieManager cookies = global::Build.Child<CookieManager>("CookieManager", root, Vector3.zero);
-		ArenaAPIController arena = global::Build.Child<ArenaAPIController>("ArenaAPI", root, Vector3.zero);
-		CollectibleController collectibles = global::Build.Child<CollectibleController>("CollectibleController", root, Vector3.zero);
-		SceneLoadController sceneLoad = global::Build.Child<SceneLoadController>("SceneLoadController", root, Vector3.zero);
-		GlobalsController globals = global::Build.Child<GlobalsController>("GlobalsController", root, Vector3.zero);
-		global::Build.Child<IPausable>("IPausable", root, Vector3.zero);
-		global::Build.Child<IFullScreen>("IFullScreen", root, Vector3.zero);
-		global::Build.Child<IMute>("IMute", root, Vector3.zero);
-		QualityAutomater quality = global::Build.Child<QualityAutomater>("QualityAutomater", root, Vector3.zero);
+		MasterController master = Make.Child<MasterController>("MasterController", root, Vector3.zero);
+		GUIController gui = Make.Child<GUIController>("GUIController", root, Vector3.zero);
+		SoundController sound = Make.Child<SoundController>("SoundController", root, Vector3.zero);
+		ScoreController score = Make.Child<ScoreController>("ScoreController", root, Vector3.zero);
+		CookieManager cookies = Make.Child<CookieManager>("CookieManager", root, Vector3.zero);
+		ArenaAPIController arena = Make.Child<ArenaAPIController>("ArenaAPI", root, Vector3.zero);
+		CollectibleController collectibles = Make.Child<CollectibleController>("CollectibleController", root, Vector3.zero);
+		SceneLoadController sceneLoad = Make.Child<SceneLoadController>("SceneLoadController", root, Vector3.zero);
+		GlobalsController globals = Make.Child<GlobalsController>("GlobalsController", root, Vector3.zero);
+		Make.Child<IPausable>("IPausable", root, Vector3.zero);
+		Make.Child<IFullScreen>("IFullScreen", root, Vector3.zero);
+		Make.Child<IMute>("IMute", root, Vector3.zero);
+		QualityAutomater quality = Make.Child<QualityAutomater>("QualityAutomater", root, Vector3.zero);
 
 		master.gui_controller = gui;
 		master.collectible_controller = collectibles;
@@ -91,15 +91,15 @@ public static class MainScene
 			master.teams[i] = new TeamType
 			{
 				teamName = TeamNames[i],
-				guiLogo = global::Build.Texture(TeamNames[i] + " logo", 300, 190),
-				coinTexture = global::Build.Texture(TeamNames[i] + " coin", 32, 32)
+				guiLogo = Make.Texture(TeamNames[i] + " logo", 300, 190),
+				coinTexture = Make.Texture(TeamNames[i] + " coin", 32, 32)
 			};
 		}
 
 		gui.sound_controller = sound;
 		gui.score_controller = score;
 		gui.guiResolution = new Vector2(800, 400);
-		global::Build.Inspector(gui, guiArrays, GuiSize);
+		Make.Inspector(gui, guiArrays, GuiSize);
 		gui.buttonGirlStyle.name = "GIRL";
 		gui.buttonBoyStyle.name = "BOY";
 		gui.pauseButtonStyle.name = "PAUSE";
@@ -122,7 +122,7 @@ public static class MainScene
 			else if (System.Array.IndexOf(enemyLabels, name) >= 0) source = AudioSourceType.FX2;
 			else if (System.Array.IndexOf(eventLabels, name) >= 0) source = AudioSourceType.FX3;
 			float length = source == AudioSourceType.MUSIC ? 60f : 1f;
-			clips.Add(new AudioClipInfo { label = name, data = global::Build.Clip(name, length), source = source });
+			clips.Add(new AudioClipInfo { label = name, data = Make.Clip(name, length), source = source });
 		}
 		sound.globalAudioList = clips.ToArray();
 
@@ -147,6 +147,6 @@ public static class MainScene
 
 	static AudioSource Source(string name, Transform parent)
 	{
-		return global::Build.Child<AudioSource>(name, parent, parent.position);
+		return Make.Child<AudioSource>(name, parent, parent.position);
 	}
 }

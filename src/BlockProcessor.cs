@@ -328,7 +328,7 @@ public class BlockProcessor : MonoBehaviour {
 				
 				value = currentChain[j];
 				
-				if(value > 0) {
+				if(value > 0 && value != 2) {
 					
 					holder = null;
 

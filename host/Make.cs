@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 
-static class Build
+static class Make
 {
 	public static GameObject Object(string name, Transform parent, Vector3 position)
 	{
