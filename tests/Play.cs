@@ -30,3 +30,42 @@ static class Play
 		foreach (string text in texts) Assert.True(HostGame.Click(text), "no button " + text + " in: " + string.Join(" | ", Shown()));
 	}
 }
+
+static class Level
+{
+	/// <summary>From the start through hero and team to a level in play (control passed to the player).</summary>
+	public static void Start(string hero = "BOY", string team = "Blue Comets")
+	{
+		Play.Start();
+		Play.Click("PLAY NOW", hero, team, "PLAY");
+		Assert.True(WaitUntil(() => MasterController.GameStatus == GameState.inGame, 20));
+	}
+
+	public static bool WaitUntil(System.Func<bool> done, float seconds)
+	{
+		for (float t = 0; t < seconds; t += HostGame.FrameTime)
+		{
+			if (done()) return true;
+			HostGame.Step(1);
+		}
+		return done();
+	}
+
+	public static GameObject Runner { get { return GameObject.FindGameObjectWithTag("Player"); } }
+
+	public static RunnerController Controller { get { return (RunnerController)Runner.GetComponent(typeof(RunnerController)); } }
+
+	public static T Find<T>() where T : Object { return (T)Object.FindObjectOfType(typeof(T)); }
+
+	/// <summary>Throws a block of the level's own kind at the runner from a little way ahead.</summary>
+	public static GameObject ThrowBlockAtRunner(float height = 0.9f)
+	{
+		ThrowSystemController thrower = Find<ThrowSystemController>();
+		GameObject prefab = ((GroundThrowController)thrower.robot_prefab_ground.GetComponent(typeof(GroundThrowController))).block_prefab;
+		Vector3 at = Runner.transform.position + new Vector3(0, height, 2.5f);
+		GameObject block = (GameObject)Object.Instantiate(prefab, at, Quaternion.identity);
+		block.rigidbody.useGravity = false;
+		block.rigidbody.velocity = new Vector3(0, 0, -30);
+		return block;
+	}
+}
