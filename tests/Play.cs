@@ -58,7 +58,7 @@ static class Level
 	public static T Find<T>() where T : Object { return (T)Object.FindObjectOfType(typeof(T)); }
 
 	/// <summary>Throws a block of the level's own kind at the runner from a little way ahead.</summary>
-	public static GameObject ThrowBlockAtRunner(float height = 0.9f)
+	public static GameObject ThrowBlockAtRunner(float height = 1.6f)
 	{
 		ThrowSystemController thrower = Find<ThrowSystemController>();
 		GameObject prefab = ((GroundThrowController)thrower.robot_prefab_ground.GetComponent(typeof(GroundThrowController))).block_prefab;

@@ -169,6 +169,8 @@ namespace UnityEngine
 			}
 		}
 
+		public static bool GetIgnoreCollision(Collider collider1, Collider collider2) { return ignored.Contains((collider1, collider2)); }
+
 		internal static void Reset()
 		{
 			ignored.Clear();
