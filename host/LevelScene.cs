@@ -12,7 +12,7 @@ public static class LevelScene
 	public const float PreKeyZ = TrackLength - 35f;
 	public const float KeyZ = TrackLength - 3f;
 	public static readonly float[] ZoneZ = { 30f, 70f, 110f };
-	public static readonly float[] SensorZ = { 45f, 125f };
+	public static readonly float[] SensorZ = { 40f, 85f };
 	public static readonly float[] CoinZ = { 12f, 16f, 20f, 60f, 64f, 68f, 96f, 100f, 104f, 140f };
 	public const float LifeZ = 90f;
 	public const float JumpZ = 55f;
@@ -242,7 +242,7 @@ public static class LevelScene
 			runner.dunkAnimations[t] = new DunkAnimationGroup { type = type, animations = new DunkAnimation[2] };
 			for (int k = 0; k < 2; k++)
 			{
-				DunkAnimation dunkAnimation = new DunkAnimation { dunk = Anim(name + " dunk " + type + " " + k, 4f, WrapMode.ClampForever), idleDunk = Anim(name + " dunk idle " + type + " " + k, 1f, WrapMode.Loop) };
+				DunkAnimation dunkAnimation = new DunkAnimation { dunk = Anim(name + " dunk " + type + " " + k, 5.5f, WrapMode.ClampForever), idleDunk = Anim(name + " dunk idle " + type + " " + k, 1f, WrapMode.Loop) };
 				runner.dunkAnimations[t].animations[k] = dunkAnimation;
 				clips.Add(dunkAnimation.dunk);
 				clips.Add(dunkAnimation.idleDunk);

@@ -39,6 +39,7 @@ static class Level
 		Play.Start();
 		Play.Click("PLAY NOW", hero, team, "PLAY");
 		Assert.True(WaitUntil(() => MasterController.GameStatus == GameState.inGame, 20));
+		HostGame.Step(1);
 	}
 
 	public static bool WaitUntil(System.Func<bool> done, float seconds)
@@ -67,5 +68,39 @@ static class Level
 		block.rigidbody.useGravity = false;
 		block.rigidbody.velocity = new Vector3(0, 0, -30);
 		return block;
+	}
+}
+
+static class Dunk
+{
+	static readonly string[] arrows = { "UP", "DOWN", "LEFT", "RIGHT" };
+
+	/// <summary>The challenge arrows shown and not yet captured, left to right.</summary>
+	public static KeyCode[] Shown()
+	{
+		return GUI.Drawn.Where(e => arrows.Contains(e.texture)).OrderBy(e => e.rect.x)
+			.Select(e => (KeyCode)System.Enum.Parse(typeof(KeyCode), e.texture.Substring(0, 1) + e.texture.Substring(1).ToLower() + "Arrow")).ToArray();
+	}
+
+	/// <summary>Runs into the pre-key trigger and plays the four steps, the first `right` of them right, the rest wrong.</summary>
+	public static void Play(int right)
+	{
+		Level.Runner.transform.position = new Vector3(0, 0, LevelScene.PreKeyZ - 0.3f);
+		int keys = System.Math.Min(MasterController.Difficulty, 4);
+		for (int step = 0; step < 4; step++)
+		{
+			Assert.True(Level.WaitUntil(() => Shown().Length == keys, 5), "step " + step);
+			KeyCode[] combo = Shown();
+			if (step < right) foreach (KeyCode key in combo) HostGame.Key(key);
+			else HostGame.Key(combo[0] == KeyCode.UpArrow ? KeyCode.DownArrow : KeyCode.UpArrow);
+			Assert.True(Level.WaitUntil(() => Shown().Length == 0, 5));
+		}
+	}
+
+	/// <summary>From the start to the end-level screen with all its buttons.</summary>
+	public static void WinLevel(int right = 4)
+	{
+		Play(right);
+		Assert.True(Level.WaitUntil(() => global::Play.Shows("NEXT LEVEL"), 60));
 	}
 }
