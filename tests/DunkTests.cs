@@ -95,5 +95,6 @@ public class DunkTests
 		Assert.True(Level.WaitUntil(() => Play.Shows("GAME OVER boy"), 60));
 		Assert.True(Play.Shows("endGameLabelHighScore"));
 		Assert.Single(GameObject.FindObjectsOfType(typeof(MasterController)));
+		Assert.Empty(HostGame.PageCalls);
 	}
 }
