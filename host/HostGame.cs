@@ -101,7 +101,9 @@ public static class HostGame
 	public static string Screen()
 	{
 		StringBuilder text = new StringBuilder();
-		text.AppendLine("screen " + UnityEngine.Screen.width + "x" + UnityEngine.Screen.height + (UnityEngine.Screen.fullScreen ? " full screen" : "") + ":");
+		text.AppendLine("screen " + UnityEngine.Screen.width + "x" + UnityEngine.Screen.height + (UnityEngine.Screen.fullScreen ? " full screen" : "") + ", scene " + Engine.LoadedLevelName + ":");
+		GameObject player = GameObject.FindGameObjectWithTag("Player");
+		if (player != null) text.AppendLine("  player " + player.name + " at " + player.transform.position);
 		foreach (GUIEntry e in GUI.Drawn) text.AppendLine("  " + e);
 		text.AppendLine("sounds: " + string.Join(", ", AudioSource.Played));
 		AudioSource.Played.Clear();

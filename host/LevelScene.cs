@@ -331,7 +331,7 @@ public static class LevelScene
 		GameObject block = Make.Object(name, null);
 		block.layer = BlockLayer;
 		block.AddComponent<Rigidbody>().useGravity = false;
-		Make.Box(block, new Vector3(width, 1, 1), false).enabled = false;
+		Make.Box(block, new Vector3(width, 2, 1), false).enabled = false;
 		block.AddComponent<BlockLife>().blockRnd = Mesh(block, name);
 		BlockTransparent transparent = block.AddComponent<BlockTransparent>();
 		transparent.blockRenderer = (MeshRenderer)block.renderer;
@@ -385,7 +385,7 @@ public static class LevelScene
 		end = Make.Object("EndAnchor" + sideName, wall, wall.position).transform;
 		blockAnchors = new Transform[8];
 		for (int j = 0; j < 8; j++)
-			blockAnchors[j] = Make.Object("BlockAnchor" + j, init, init.position + new Vector3(side * (3.5f - j), 0.5f, 0)).transform;
+			blockAnchors[j] = Make.Object("BlockAnchor" + j, init, init.position + new Vector3(side * (3.5f - j), 1, 0)).transform;
 		robotAnchors = new Transform[4];
 		for (int k = 0; k < 4; k++)
 			robotAnchors[k] = Make.Object("RobotAnchor" + k, init, init.position + new Vector3(side * (0.5f - k), 0, 1.5f)).transform;

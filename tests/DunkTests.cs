@@ -27,11 +27,11 @@ public class DunkTests
 	}
 
 	[Fact]
-	public void WrongKeysDropTheArrowsAndNoStepPassedIsAnAverageDunk()
+	public void WrongKeysAndTimeOutsDropTheArrowsAndNoStepPassedIsAnAverageDunk()
 	{
 		Level.Start();
 		AudioSource.Played.Clear();
-		Dunk.Play(0);
+		Dunk.Play(0, 2);
 		Assert.Equal(4, AudioSource.Played.Count(s => s == AudioLabels.ARROW_WRONG));
 		Assert.DoesNotContain(AudioLabels.ARROW_CORRECT, AudioSource.Played);
 		Assert.True(Level.WaitUntil(() => Play.Shows("AVERAGE DUNK"), 40));

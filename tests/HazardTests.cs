@@ -28,7 +28,9 @@ public class HazardTests
 		Assert.Null(GameObject.Find("RadarPreEnemyArrow(Clone)"));
 		Assert.InRange(radar.mainArrow.transform.position.z, Level.Runner.transform.position.z - 0.5f, Level.Runner.transform.position.z);
 		HostGame.Wait(0.5f);
-		Assert.Equal(3, All<BlockLife>().Count(b => b.autoRemove));
+		BlockLife[] thrown = All<BlockLife>().Where(b => b.autoRemove).ToArray();
+		Assert.Equal(3, thrown.Length);
+		Assert.True(Physics.GetIgnoreCollision(thrown[0].collider, robots[0].collider));
 		HostGame.Wait(1.5f);
 		Assert.Empty(All<EnemyArrowRadar>());
 	}
@@ -72,6 +74,8 @@ public class HazardTests
 	public void HitsCostLivesUntilTheLevelIsLostAndTheGameEnds()
 	{
 		Level.Start();
+		Collider head = Level.Controller.head.collider;
+		Assert.True(Physics.GetIgnoreCollision(head, Level.Runner.collider));
 		AudioSource.Played.Clear();
 		GameObject block = Level.ThrowBlockAtRunner();
 		HostGame.Step(2);
