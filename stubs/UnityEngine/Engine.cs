@@ -110,7 +110,7 @@ namespace UnityEngine
 			}
 			foreach (MonoBehaviour mb in Behaviours())
 				if (mb.hasStarted && mb.enabled && !mb.destroyed) Call(mb, "Update");
-			ResumeRoutines();
+			ResumeRoutines(seconds);
 			RunInvokes();
 			foreach (GameObject go in LiveObjects())
 				foreach (Component c in go.components.ToArray())
@@ -226,10 +226,11 @@ namespace UnityEngine
 			c.yieldFrame = Time.frameCount;
 		}
 
-		static void ResumeRoutines()
+		static void ResumeRoutines(float frameSeconds)
 		{
 			foreach (Coroutine c in routines.ToArray())
 			{
+				if (c.waitingFor is WWW download && !c.done) download.WaitFrame(frameSeconds);
 				if (c.done) continue;
 				if (c.owner.destroyed || c.owner.gameObject.destroyed) { c.done = true; continue; }
 				if (c.yieldFrame >= Time.frameCount) continue;

@@ -43,6 +43,12 @@ namespace UnityEngine
 
 		public bool isDone { get { return download.IsCompleted; } }
 
+		/// <summary>Lets the download run for up to one frame's real time, as it would beside a playing game.</summary>
+		internal void WaitFrame(float seconds)
+		{
+			((IAsyncResult)download).AsyncWaitHandle.WaitOne(TimeSpan.FromSeconds(seconds));
+		}
+
 		public float progress { get { return isDone ? 1f : 0f; } }
 
 		/// <summary>Null while loading and on success; the failure's message otherwise.</summary>
