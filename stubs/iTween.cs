@@ -6,17 +6,10 @@ using UnityEngine;
 
 public class iTween : MonoBehaviour {
 
-	// Names not given their own curve below run as linear.
 	public enum EaseType {
 		linear,
-		easeInQuad,
-		easeOutQuad,
-		easeInOutQuad,
 		easeInElastic,
-		easeOutElastic,
-		easeInOutElastic,
-		easeOutExpo,
-		spring
+		easeOutElastic
 	}
 
 	enum Kind { Move, Scale }
@@ -171,18 +164,10 @@ public class iTween : MonoBehaviour {
 	// Maps progress 0..1 to eased progress (0 at 0, 1 at 1; elastic curves overshoot in between).
 	static float Ease (EaseType type, float t) {
 		switch (type) {
-			case EaseType.easeInQuad:
-				return t * t;
-			case EaseType.easeOutQuad:
-				return t * (2f - t);
-			case EaseType.easeInOutQuad:
-				return t < 0.5f ? 2f * t * t : 1f - 2f * (1f - t) * (1f - t);
 			case EaseType.easeOutElastic:
 				return ElasticOut(t);
 			case EaseType.easeInElastic:
 				return 1f - ElasticOut(1f - t);
-			case EaseType.easeInOutElastic:
-				return t < 0.5f ? (1f - ElasticOut(1f - 2f * t)) * 0.5f : 0.5f + ElasticOut(2f * t - 1f) * 0.5f;
 			default:
 				return t;
 		}

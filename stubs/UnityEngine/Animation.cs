@@ -9,8 +9,6 @@ namespace UnityEngine
 
 	public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
 
-	public enum QueueMode { CompleteOthers = 0, PlayNow = 2 }
-
 	public class AnimationClip : Object
 	{
 		public float length;

@@ -119,8 +119,6 @@ namespace UnityEngine
 				if (c.owner == this) c.done = true;
 		}
 
-		public void Invoke(string methodName, float time) { Engine.AddInvoke(this, methodName, time, -1); }
-
 		public void InvokeRepeating(string methodName, float time, float repeatRate)
 		{
 			Engine.AddInvoke(this, methodName, time, repeatRate);
@@ -129,7 +127,5 @@ namespace UnityEngine
 		public void CancelInvoke(string methodName) { Engine.invokes.RemoveAll(i => i.owner == this && i.methodName == methodName); }
 
 		public void CancelInvoke() { Engine.invokes.RemoveAll(i => i.owner == this); }
-
-		public static void print(object message) { Debug.Log(message); }
 	}
 }

@@ -6,7 +6,6 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { Write(message == null ? "Null" : message.ToString()); }
-		public static void LogWarning(object message) { Write("WARNING: " + message); }
 		public static void LogError(object message) { Write("ERROR: " + message); }
 		public static void LogException(Exception exception) { Write("ERROR: " + exception); }
 

@@ -60,11 +60,6 @@ namespace UnityEngine
 			return null;
 		}
 
-		public Component[] GetComponents(Type type)
-		{
-			return components.FindAll(c => type.IsInstanceOfType(c) && !c.destroyed).ToArray();
-		}
-
 		public Collider collider { get { return (Collider)GetComponent(typeof(Collider)); } }
 		public Rigidbody rigidbody { get { return (Rigidbody)GetComponent(typeof(Rigidbody)); } }
 		public Animation animation { get { return (Animation)GetComponent(typeof(Animation)); } }

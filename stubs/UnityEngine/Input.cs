@@ -57,20 +57,13 @@ namespace UnityEngine
 			toRelease.Clear();
 		}
 
-		public static bool GetKey(KeyCode key) { return held.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
 		public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
-		public static bool anyKey { get { return held.Count > 0; } }
 		public static bool anyKeyDown { get { return down.Count > 0; } }
 
 		public static bool GetButtonDown(string buttonName)
 		{
 			return Buttons.TryGetValue(buttonName, out KeyCode key) && down.Contains(key);
-		}
-
-		public static bool GetButton(string buttonName)
-		{
-			return Buttons.TryGetValue(buttonName, out KeyCode key) && held.Contains(key);
 		}
 
 		/// <summary>"Horizontal": -1 while its negative key is held, 1 for the positive one.</summary>

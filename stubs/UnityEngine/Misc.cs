@@ -43,8 +43,6 @@ namespace UnityEngine
 				return go == null ? null : go.camera;
 			}
 		}
-
-		public static Camera main { get { return mainCamera; } }
 	}
 
 	public enum RuntimePlatform
@@ -56,8 +54,6 @@ namespace UnityEngine
 	public static class Application
 	{
 		public static RuntimePlatform platform = RuntimePlatform.WindowsPlayer;
-
-		public static string loadedLevelName { get { return Engine.LoadedLevelName; } }
 
 		/// <summary>The scene loads at the end of the frame.</summary>
 		public static void LoadLevel(int index) { LoadLevel(Engine.Scenes[index]); }
@@ -126,7 +122,6 @@ namespace UnityEngine
 		public static int GetQualityLevel() { return level; }
 		public static void SetQualityLevel(int index) { level = Math.Max(0, Math.Min(names.Length - 1, index)); }
 		public static void DecreaseLevel() { SetQualityLevel(level - 1); }
-		public static void IncreaseLevel() { SetQualityLevel(level + 1); }
 		internal static void Reset() { level = 3; }
 	}
 
@@ -154,11 +149,9 @@ namespace UnityEngine
 			}
 		}
 
-		public static bool HasKey(string key) { return Values.ContainsKey(key); }
 		public static string GetString(string key) { return GetString(key, string.Empty); }
 		public static string GetString(string key, string defaultValue) { return Values.TryGetValue(key, out string v) ? v : defaultValue; }
 		public static void SetString(string key, string value) { Values[key] = value; }
-		public static void DeleteKey(string key) { Values.Remove(key); }
 
 		public static void Save()
 		{

@@ -64,12 +64,6 @@ namespace UnityEngine
 			return (Object[])typed;
 		}
 
-		public static Object Instantiate(Object original)
-		{
-			GameObject source = original as GameObject ?? ((Component)original).gameObject;
-			return Instantiate(original, source.transform.position, source.transform.rotation);
-		}
-
 		/// <summary>Clones the whole hierarchy; references inside it point at the copies; Awake runs at once.</summary>
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{

@@ -9,8 +9,6 @@ namespace UnityEngine
 	[Flags]
 	public enum CollisionFlags { None = 0, Sides = 1, CollidedSides = 1, Above = 2, CollidedAbove = 2, Below = 4, CollidedBelow = 4 }
 
-	public enum ForceMode { Force = 0, Impulse = 1, VelocityChange = 2, Acceleration = 5 }
-
 	public struct LayerMask
 	{
 		public int value;
@@ -78,14 +76,8 @@ namespace UnityEngine
 		public bool isKinematic;
 		public float mass = 1f;
 
-		public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
-
-		public void AddForce(Vector3 force, ForceMode mode)
-		{
-			float step = (mode == ForceMode.Force || mode == ForceMode.Acceleration) ? Physics.fixedStep : 1f;
-			float perMass = (mode == ForceMode.Force || mode == ForceMode.Impulse) ? 1f / mass : 1f;
-			velocity += force * (perMass * step);
-		}
+		/// <summary>A force applied for one physics step of 0.02 s.</summary>
+		public void AddForce(Vector3 force) { velocity += force * (Physics.fixedStep / mass); }
 	}
 
 	public class CharacterController : Collider
@@ -94,7 +86,6 @@ namespace UnityEngine
 		public float height = 2f;
 		public Vector3 center = Vector3.zero;
 		public Vector3 velocity { get; private set; }
-		public bool isGrounded { get; private set; }
 
 		internal override void Box(Vector3 at, out Vector3 c, out Vector3 half)
 		{
@@ -116,7 +107,6 @@ namespace UnityEngine
 			}
 			transform.position = to;
 			velocity = Time.deltaTime > 0 ? (to - from) / Time.deltaTime : Vector3.zero;
-			isGrounded = (flags & CollisionFlags.CollidedBelow) != 0;
 			foreach (Collider other in Physics.Colliders())
 			{
 				if (other == this || other.isTrigger || !Physics.CanTouch(this, other) || !Overlaps(to, other)) continue;

@@ -69,14 +69,6 @@ namespace UnityEngine {
 			return new Quaternion(-q.x / n, -q.y / n, -q.z / n, q.w / n);
 		}
 
-		// Angle in degrees between two rotations.
-		public static float Angle (Quaternion a, Quaternion b) {
-			float d = Math.Abs(Dot(a, b));
-			if (d > 0.999999f) {
-				return 0f;
-			}
-			return (float)(Math.Acos(Math.Min(d, 1f)) * 2.0) * Mathf.Rad2Deg;
-		}
 
 		static Quaternion AngleAxisRadians (float radians, float ax, float ay, float az) {
 			float s = (float)Math.Sin(radians * 0.5f);
@@ -127,7 +119,7 @@ namespace UnityEngine {
 		}
 
 		static float WrapDegrees (float angle) {
-			float a = Mathf.Repeat(angle, 360f);
+			float a = angle - (float)Math.Floor(angle / 360f) * 360f;
 			return a >= 360f ? 0f : a;
 		}
 
@@ -185,33 +177,7 @@ namespace UnityEngine {
 			return new Quaternion(q.x / n, q.y / n, q.z / n, q.w / n);
 		}
 
-		// t is clamped to 0..1; goes the short way round.
-		public static Quaternion Slerp (Quaternion from, Quaternion to, float t) {
-			t = Mathf.Clamp01(t);
-			float cos = Dot(from, to);
-			if (cos < 0f) {
-				cos = -cos;
-				to = new Quaternion(-to.x, -to.y, -to.z, -to.w);
-			}
-			if (cos > 0.9995f) {
-				return Lerp(from, to, t);
-			}
-			double angle = Math.Acos(Math.Min(cos, 1f));
-			double sin = Math.Sin(angle);
-			float a = (float)(Math.Sin((1.0 - t) * angle) / sin);
-			float b = (float)(Math.Sin(t * angle) / sin);
-			return Normalized(new Quaternion(from.x * a + to.x * b, from.y * a + to.y * b, from.z * a + to.z * b, from.w * a + to.w * b));
-		}
 
-		// t is clamped to 0..1; straight-line blend, normalised.
-		public static Quaternion Lerp (Quaternion from, Quaternion to, float t) {
-			t = Mathf.Clamp01(t);
-			if (Dot(from, to) < 0f) {
-				to = new Quaternion(-to.x, -to.y, -to.z, -to.w);
-			}
-			float a = 1f - t;
-			return Normalized(new Quaternion(from.x * a + to.x * t, from.y * a + to.y * t, from.z * a + to.z * t, from.w * a + to.w * t));
-		}
 
 		public override string ToString () {
 			return "(" + Vector3.Format1(x) + ", " + Vector3.Format1(y) + ", " + Vector3.Format1(z) + ", " + Vector3.Format1(w) + ")";

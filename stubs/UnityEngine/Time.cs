@@ -6,14 +6,12 @@ namespace UnityEngine
 		public static float time { get; private set; }
 		public static float deltaTime { get; private set; }
 		public static float smoothDeltaTime { get; private set; }
-		public static float realtimeSinceStartup { get; private set; }
 		public static int frameCount { get; private set; }
 		public static float timeScale = 1f;
 
 		internal static void Advance(float seconds)
 		{
 			frameCount++;
-			realtimeSinceStartup += seconds;
 			deltaTime = seconds * timeScale;
 			smoothDeltaTime = deltaTime;
 			time += deltaTime;
@@ -21,7 +19,7 @@ namespace UnityEngine
 
 		internal static void Reset()
 		{
-			time = deltaTime = smoothDeltaTime = realtimeSinceStartup = 0;
+			time = deltaTime = smoothDeltaTime = 0;
 			frameCount = 0;
 			timeScale = 1f;
 		}

@@ -38,8 +38,6 @@ namespace UnityEngine
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 		public Vector3 localEulerAngles { get { return localRot.eulerAngles; } set { localRot = Quaternion.Euler(value); } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
-		public Vector3 right { get { return rotation * Vector3.right; } }
-		public Vector3 up { get { return rotation * Vector3.up; } }
 
 		/// <summary>Re-parenting keeps the world position and rotation.</summary>
 		public Transform parent
@@ -57,10 +55,6 @@ namespace UnityEngine
 				localScl = new Vector3(Divide(worldScale.x, ps.x), Divide(worldScale.y, ps.y), Divide(worldScale.z, ps.z));
 			}
 		}
-
-		public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
-		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int index) { return children[index]; }
 
 		internal void SetParentLocal(Transform newParent)
 		{
@@ -87,8 +81,6 @@ namespace UnityEngine
 			return new Vector3(Divide(p.x, s.x), Divide(p.y, s.y), Divide(p.z, s.z));
 		}
 
-		public Vector3 TransformDirection(Vector3 direction) { return rotation * direction; }
-
 		public void Translate(Vector3 translation) { Translate(translation, Space.Self); }
 
 		public void Translate(Vector3 translation, Space relativeTo)
@@ -96,23 +88,12 @@ namespace UnityEngine
 			position += relativeTo == Space.Self ? rotation * translation : translation;
 		}
 
-		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
-
 		public void LookAt(Transform target) { LookAt(target.position); }
 
 		public void LookAt(Vector3 worldPosition)
 		{
 			Vector3 dir = worldPosition - position;
 			if (dir.sqrMagnitude > 0) rotation = Quaternion.LookRotation(dir);
-		}
-
-		public void Rotate(Vector3 eulerAngles) { localRot = localRot * Quaternion.Euler(eulerAngles); }
-
-		public Transform Find(string name)
-		{
-			foreach (Transform child in children)
-				if (child.name == name) return child;
-			return null;
 		}
 
 		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }

@@ -25,30 +25,9 @@ namespace UnityEngine {
 		public static Vector3 zero { get { return new Vector3(0f, 0f, 0f); } }
 		public static Vector3 one { get { return new Vector3(1f, 1f, 1f); } }
 		public static Vector3 up { get { return new Vector3(0f, 1f, 0f); } }
-		public static Vector3 down { get { return new Vector3(0f, -1f, 0f); } }
 		public static Vector3 forward { get { return new Vector3(0f, 0f, 1f); } }
-		public static Vector3 back { get { return new Vector3(0f, 0f, -1f); } }
 		public static Vector3 right { get { return new Vector3(1f, 0f, 0f); } }
-		public static Vector3 left { get { return new Vector3(-1f, 0f, 0f); } }
 
-		public float this[int index] {
-			get {
-				switch (index) {
-					case 0: return x;
-					case 1: return y;
-					case 2: return z;
-					default: throw new IndexOutOfRangeException("Invalid Vector3 index!");
-				}
-			}
-			set {
-				switch (index) {
-					case 0: x = value; break;
-					case 1: y = value; break;
-					case 2: z = value; break;
-					default: throw new IndexOutOfRangeException("Invalid Vector3 index!");
-				}
-			}
-		}
 
 		public float sqrMagnitude { get { return x * x + y * y + z * z; } }
 
@@ -63,10 +42,6 @@ namespace UnityEngine {
 				}
 				return zero;
 			}
-		}
-
-		public void Normalize () {
-			this = normalized;
 		}
 
 		public static Vector3 operator + (Vector3 a, Vector3 b) {
@@ -131,20 +106,7 @@ namespace UnityEngine {
 			return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
 		}
 
-		// t is clamped to 0..1.
-		public static Vector3 Lerp (Vector3 from, Vector3 to, float t) {
-			t = Mathf.Clamp01(t);
-			return new Vector3(from.x + (to.x - from.x) * t, from.y + (to.y - from.y) * t, from.z + (to.z - from.z) * t);
-		}
 
-		public static Vector3 MoveTowards (Vector3 current, Vector3 target, float maxDistanceDelta) {
-			Vector3 delta = target - current;
-			float dist = delta.magnitude;
-			if (dist <= maxDistanceDelta || dist == 0f) {
-				return target;
-			}
-			return current + delta / dist * maxDistanceDelta;
-		}
 
 		// Turns current's direction towards target's by at most maxRadiansDelta and moves its length
 		// towards target's by at most maxMagnitudeDelta.
@@ -152,7 +114,9 @@ namespace UnityEngine {
 			float currentMag = current.magnitude;
 			float targetMag = target.magnitude;
 			if (currentMag < 1e-5f || targetMag < 1e-5f) {
-				return MoveTowards(current, target, maxMagnitudeDelta);
+				Vector3 delta = target - current;
+				float dist = delta.magnitude;
+				return dist <= maxMagnitudeDelta || dist == 0f ? target : current + delta / dist * maxMagnitudeDelta;
 			}
 
 			Vector3 from = current / currentMag;
@@ -178,7 +142,7 @@ namespace UnityEngine {
 				dir = from * (float)Math.Cos(step) + perp * (float)Math.Sin(step);
 			}
 
-			float mag = Mathf.MoveTowards(currentMag, targetMag, maxMagnitudeDelta);
+			float mag = Math.Abs(targetMag - currentMag) <= maxMagnitudeDelta ? targetMag : currentMag + Math.Sign(targetMag - currentMag) * maxMagnitudeDelta;
 			return dir.normalized * mag;
 		}
 

@@ -10,8 +10,6 @@ namespace UnityEngine
 	public class AssetBundle : Object
 	{
 		public byte[] bytes;
-
-		public void Unload(bool unloadAllLoadedObjects) { bytes = null; }
 	}
 
 	public class WWW
