@@ -139,11 +139,6 @@ namespace UnityEngine
 			return Clicked(Record("button", position, text, null, style).rect);
 		}
 
-		public static bool Button(Rect position, Texture image, GUIStyle style)
-		{
-			return Clicked(Record("button", position, null, image, style).rect);
-		}
-
 		public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect)
 		{
 			Rect clip = Place(position);

@@ -149,7 +149,6 @@ namespace UnityEngine
 			}
 		}
 
-		public static string GetString(string key) { return GetString(key, string.Empty); }
 		public static string GetString(string key, string defaultValue) { return Values.TryGetValue(key, out string v) ? v : defaultValue; }
 		public static void SetString(string key, string value) { Values[key] = value; }
 

@@ -15,27 +15,6 @@ namespace UnityEngine {
 
 		public static Vector2 zero { get { return new Vector2(0f, 0f); } }
 
-		public static Vector2 operator + (Vector2 a, Vector2 b) {
-			return new Vector2(a.x + b.x, a.y + b.y);
-		}
-
-		public static Vector2 operator - (Vector2 a, Vector2 b) {
-			return new Vector2(a.x - b.x, a.y - b.y);
-		}
-
-		public static Vector2 operator - (Vector2 a) {
-			return new Vector2(-a.x, -a.y);
-		}
-
-		public static Vector2 operator * (Vector2 a, float d) {
-			return new Vector2(a.x * d, a.y * d);
-		}
-
-		public static Vector2 operator * (float d, Vector2 a) {
-			return new Vector2(a.x * d, a.y * d);
-		}
-
-		// Approximate, as in Unity: equal when the squared distance is below 1e-9.
 		public static bool operator == (Vector2 a, Vector2 b) {
 			float dx = a.x - b.x;
 			float dy = a.y - b.y;
