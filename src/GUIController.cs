@@ -1364,7 +1364,7 @@ public class GUIController : MonoBehaviour
 
 			if(GUI.Button(new Rect(centerPoint.x-buttonBigStyle.fixedWidth*0.5f,anchorPoint.y+180,buttonBigStyle.fixedWidth,buttonBigStyle.fixedHeight),"TRY AGAIN",buttonBigStyle))
 			{
-				command = GUICommand.replayLevel;
+				command = GUICommand.loadLevel;
 				PlayButtonSound();
 			}
 			

@@ -87,7 +87,7 @@ public class HazardTests
 		Assert.True(Level.WaitUntil(() => block == null, 3));
 
 		HostGame.Wait(1.5f);
-		Level.ThrowBlockAtRunner();
+		Level.ThrowBlockAtRunner(0.4f);
 		HostGame.Step(2);
 		Assert.Equal(1, MasterController.Lives);
 		Assert.True(Level.WaitUntil(() => Play.Shows("CAREFUL") || Play.Shows("WATCH OUT"), 1));
@@ -133,10 +133,13 @@ public class HazardTests
 		Assert.Equal(1f, Time.timeScale);
 		Assert.False(((BlurEffect)Camera.mainCamera.GetComponent(typeof(BlurEffect))).enabled);
 		Assert.True(sound.source_music.isPlaying);
-		Play.Click("PAUSE", "QUIT GAME", "YES, MAIN MENU");
+		Play.Click("PAUSE", "QUIT GAME");
+		AudioSource.Played.Clear();
+		Play.Click("YES, MAIN MENU");
 		HostGame.Step(1);
 		Assert.Equal("Main", Engine.LoadedLevelName);
 		Assert.True(Play.Shows("MAIN MENU"));
+		Assert.Contains(AudioLabels.MAINMENU + " (loop)", AudioSource.Played);
 		Assert.Equal(1f, Time.timeScale);
 	}
 }

@@ -53,6 +53,7 @@ public class WebTests
 		File.WriteAllText(Bundle(root, "Level_1"), "bundle");
 		Play.Click("TRY AGAIN");
 		Assert.True(Level.WaitUntil(() => Engine.LoadedLevelName == "Level_1", 6));
+		Assert.Equal(3, MasterController.Lives);
 		Play.Start(null, Url(Server()));
 		Play.Click("PLAY NOW", "BOY", "PLAY");
 		Assert.True(Level.WaitUntil(() => Play.Shows("LOAD ERROR"), 2));

@@ -14,12 +14,23 @@ namespace UnityEngine
 		/// <summary>The clips started, in order ("name" or "name (loop)").</summary>
 		public static readonly List<string> Played = new List<string>();
 
-		public AudioClip clip;
 		public bool loop;
 		public float volume = 1f;
+		AudioClip current;
 		bool playing;
 		bool paused;
 		float position;
+
+		/// <summary>Another clip stops what the source played or held paused.</summary>
+		public AudioClip clip
+		{
+			get { return current; }
+			set
+			{
+				if ((object)value != current) Stop();
+				current = value;
+			}
+		}
 
 		public bool isPlaying
 		{

@@ -93,7 +93,8 @@ namespace UnityEngine
 			half = new Vector3(radius, height * 0.5f, radius);
 		}
 
-		/// <summary>Moves, clamps to the ground and reports what it touched.</summary>
+		/// <summary>Moves sideways, then vertically, clamps to the ground and reports what each part touched
+		/// with that part's direction.</summary>
 		public CollisionFlags Move(Vector3 motion)
 		{
 			Vector3 from = transform.position;
@@ -107,13 +108,23 @@ namespace UnityEngine
 			}
 			transform.position = to;
 			velocity = Time.deltaTime > 0 ? (to - from) / Time.deltaTime : Vector3.zero;
+			Vector3 level = new Vector3(motion.x, 0, motion.z);
+			List<Collider> met = new List<Collider>();
+			if (level != Vector3.zero) Touch(from + level, level.normalized, met);
+			Touch(to, new Vector3(0, motion.y, 0).normalized, met);
+			return flags;
+		}
+
+		/// <summary>Reports each collider overlapped at a point and not in met, with the direction given.</summary>
+		void Touch(Vector3 at, Vector3 direction, List<Collider> met)
+		{
 			foreach (Collider other in Physics.Colliders())
 			{
-				if (other == this || other.isTrigger || !Physics.CanTouch(this, other) || !Overlaps(to, other)) continue;
-				ControllerColliderHit hit = new ControllerColliderHit { controller = this, collider = other, moveDirection = motion.normalized };
+				if (other == this || other.isTrigger || met.Contains(other) || !Physics.CanTouch(this, other) || !Overlaps(at, other)) continue;
+				met.Add(other);
+				ControllerColliderHit hit = new ControllerColliderHit { controller = this, collider = other, moveDirection = direction };
 				gameObject.SendMessage("OnControllerColliderHit", hit, SendMessageOptions.DontRequireReceiver);
 			}
-			return flags;
 		}
 	}
 
