@@ -109,16 +109,16 @@ namespace UnityEngine
 			transform.position = to;
 			velocity = Time.deltaTime > 0 ? (to - from) / Time.deltaTime : Vector3.zero;
 			Vector3 level = new Vector3(motion.x, 0, motion.z);
-			List<Collider> met = new List<Collider>();
-			if (level != Vector3.zero) Touch(from + level, level.normalized, met);
-			Touch(to, new Vector3(0, motion.y, 0).normalized, met);
+			List<Collider> colliders = Physics.Colliders(), met = new List<Collider>();
+			if (level != Vector3.zero) Touch(colliders, from + level, level.normalized, met);
+			Touch(colliders, to, new Vector3(0, motion.y, 0).normalized, met);
 			return flags;
 		}
 
-		/// <summary>Reports each collider overlapped at a point and not in met, with the direction given.</summary>
-		void Touch(Vector3 at, Vector3 direction, List<Collider> met)
+		/// <summary>Reports each of the colliders overlapped at a point and not in met, with the direction given.</summary>
+		void Touch(List<Collider> colliders, Vector3 at, Vector3 direction, List<Collider> met)
 		{
-			foreach (Collider other in Physics.Colliders())
+			foreach (Collider other in colliders)
 			{
 				if (other == this || other.isTrigger || met.Contains(other) || !Physics.CanTouch(this, other) || !Overlaps(at, other)) continue;
 				met.Add(other);
