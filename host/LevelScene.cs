@@ -170,7 +170,7 @@ public static class LevelScene
 		{
 			GameObject coin = Make.Object("Coin", coinsObject.transform, new Vector3((i % 3 - 1) * 2f * (levelIndex % 2 == 0 ? -1 : 1), 1, CoinZ[i]));
 			coin.AddComponent<Collectible>();
-			coin.AddComponent<SmoothDummyRotator>().rpm = 180;
+			coin.AddComponent<SmoothDummyRotator>();
 			Make.Box(coin, new Vector3(0.8f, 0.8f, 0.3f), true);
 			Mesh(coin, "coin");
 		}

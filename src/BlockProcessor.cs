@@ -178,9 +178,8 @@ public class BlockProcessor : MonoBehaviour {
 			if(grantLife && !jumpGranted) {
 				
 				if(lifeGrantedWall == -1) {
-					// Random.Range with ints excludes the max, so with two walls this is always 0
-					// and with one wall the range is empty.
-					int randLifeWall = Random.Range( 0, wallNum - 1 );
+					// Random.Range with ints excludes the max, so wallNum lets any wall be picked.
+					int randLifeWall = Random.Range( 0, wallNum );
 					lifeGrantedWall = randLifeWall;
 				}
 				
@@ -219,7 +218,7 @@ public class BlockProcessor : MonoBehaviour {
 						// wall.
 						jumpGrantedWall = lifeGrantedWall == 0 ? 1 : 0;
 					} else {
-						int randJumpWall = Random.Range( 0, wallNum - 1 );
+						int randJumpWall = Random.Range( 0, wallNum );
 						jumpGrantedWall = randJumpWall;
 					}					
 				}

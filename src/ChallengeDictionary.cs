@@ -21,6 +21,9 @@ public class ChallengeDictionary {
 		
 		List<List<KeyCode>> answ = new List<List<KeyCode>>();
 		
+		// One generator for all the steps: a time-seeded Random made for each step could give
+		// steps built in the same tick the same shuffle.
+		System.Random rng = new System.Random();
 		for(int i = 0; i < combo.Length; i++){
 			
 			
@@ -33,10 +36,7 @@ public class ChallengeDictionary {
 				
 			}
 			
-			// This is a Fisher–Yates shuffle that changes each step's key order. Creating a new
-			// time-seeded Random for each step can make steps in the same tick get the same
-			// shuffle.
-			System.Random rng = new System.Random();
+			// This is a Fisher–Yates shuffle that changes each step's key order.
 			for(int j = 1; j < koyCodeList.Count; j++) {
 				int k = rng.Next(j+1);
 				KeyCode val = koyCodeList[j];
@@ -140,9 +140,9 @@ public class ChallengeDictionary {
 		
 		string[] workingString = new string[4];
 		for(int i = 0; i < workingString.Length; i++){
-			// The integer Range excludes the max, so the last string in workingList is never
+			// The integer Range excludes the max, so Count lets every string in workingList be
 			// picked.
-			int rnd = Random.Range(0,workingList.Count - 1);
+			int rnd = Random.Range(0,workingList.Count);
 			workingString[i] = workingList[rnd];
 		}
 		

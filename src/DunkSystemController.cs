@@ -79,9 +79,10 @@ public class DunkSystemController : MonoBehaviour {
 			}
 		}
 		
-		// Releasing the key recorded by OnGUI unlocks input for the next press.
-		if(keyLockedStr != 0 && locked){
-			if(Input.GetKeyUp(keyLockedStr)){
+		// Releasing the key recorded by OnGUI unlocks input for the next press; a press that left
+		// no key code (a mouse click) unlocks on the next frame without a new press.
+		if(locked){
+			if(keyLockedStr != 0 ? Input.GetKeyUp(keyLockedStr) : !Input.anyKeyDown){
 				keyLockedStr = 0;
 				locked = false;
 			}
@@ -220,9 +221,9 @@ public class DunkSystemController : MonoBehaviour {
 	void  OnGUI (){
 		
 		// Event.current gives the actual key pressed, which Update compares against for the
-		// release check.
+		// release check. Only a press that Update locked on is recorded.
 		if(recordingChallenge){
-			if(keyLockedStr == 0 && Input.anyKeyDown){
+			if(locked && keyLockedStr == 0 && Input.anyKeyDown){
 				keyLockedStr = Event.current.keyCode;
 			}
 		}

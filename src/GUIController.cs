@@ -1724,7 +1724,7 @@ public class GUIController : MonoBehaviour
 					
 					if(deadCapturedKey<0)
 					{
-						GUI.Box(new Rect(anchorPoint.x+deadArrowsTexture[0].width, animatedY, deadArrowsTexture[0].width, deadArrowsTexture[0].height), deadArrowsTexture[0], genericStyleCentered);
+						GUI.Box(new Rect(anchorPoint.x, animatedY, deadArrowsTexture[0].width, deadArrowsTexture[0].height), deadArrowsTexture[0], genericStyleCentered);
 					}
 					
 					if(deadCapturedKey<1)

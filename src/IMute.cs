@@ -20,7 +20,7 @@ public class IMute : MonoBehaviour
 		{
 			foreach( AudioSource aSource in sources )
 			{
-				aSource.volume = isMuted ? 0f : 1f;
+				aSource.mute = isMuted;
 			}
 		}
 	}

@@ -196,8 +196,10 @@ public class MasterController : MonoBehaviour {
 			
 			inLevelName = string.Empty;
 			
-			// A replay removes this level's points from the total before the level loads again.
+			// A replay removes this level's points from the total before the level loads again,
+			// and takes back its count, which preinGame adds again.
 			score_controller.UndoTotalScore();
+			levelCount--;
 			
 			ChangeGameStatus( GameState.loadingLevel );
 			

@@ -110,16 +110,20 @@ public class RunnerController : MonoBehaviour {
 		runSpeed = initRunSpeed;
 		// The minimum gap between two trips includes the trip clip's length, so a hit during or
 		// right after a trip costs no extra life.
-		minTrippTime += _animation[tripAnimation.name].length;
+		if (_animation) {
+			minTrippTime += _animation[tripAnimation.name].length;
+		}
 		// Slide cooldown equals the slide clip's real playing time at its speed, for example a 1.2
 		// s clip at speed 1.2 gives 1 s.
 		slideRepeatTime = slideAnimation.length / slideAnimationSpeed;
 		
 		// Run and sprint share layer 1 and are synced so their cycles line up while the sprint
 		// weight blends in.
-		_animation[runAnimation.name].layer = 1;
-		_animation[sprintAnimation.name].layer = 1;
-		_animation.SyncLayer (1);
+		if (_animation) {
+			_animation[runAnimation.name].layer = 1;
+			_animation[sprintAnimation.name].layer = 1;
+			_animation.SyncLayer (1);
+		}
 		
 		controller = (CharacterController)gameObject.GetComponent (typeof(CharacterController));
 		level_controller = (LevelController)FindObjectOfType(typeof(LevelController));
@@ -162,8 +166,8 @@ public class RunnerController : MonoBehaviour {
 		}
 
 		Vector3 movement = Vector3.zero;
-		// Gravity accumulates every frame, even on the ground, so the controller keeps pressing
-		// down and CollidedBelow stays set.
+		// Gravity applies every frame, even on the ground, so the controller keeps pressing down
+		// and CollidedBelow stays set; on the ground the fall starts again from zero.
 		ApplyGravity ();
 		
 		// Tripping and dunking freeze forward speed but keep gravity, so the runner still falls
@@ -409,6 +413,9 @@ public class RunnerController : MonoBehaviour {
 
 	void ApplyGravity ()
 	{
+		if (IsGrounded ()) {
+			verticalSpeed = 0.0f;
+		}
 		verticalSpeed -= gravity * Time.deltaTime;
 	}
 	
@@ -493,7 +500,9 @@ public class RunnerController : MonoBehaviour {
 		// Clearing the press time stops one press from firing a second jump after the cooldown.
 		lastJumpButtonTime = -10.0f;
 		
-		_animation[currentJumpAnimation.name].time = 0;
+		if (_animation) {
+			_animation[currentJumpAnimation.name].time = 0;
+		}
 		SendMessage("PlayAudioOneShotGlobal", jumpSound, SendMessageOptions.DontRequireReceiver);
 		_characterState = CharacterAnimState.Jumping;
 	}
@@ -505,7 +514,9 @@ public class RunnerController : MonoBehaviour {
 		lastSlideTime = Time.time;
 		lastSlideButtonTime = -10.0f;
 		
-		_animation[slideAnimation.name].time = 0;
+		if (_animation) {
+			_animation[slideAnimation.name].time = 0;
+		}
 		SendMessage("PlayAudioOneShotGlobal", AudioLabels.SLIDE, SendMessageOptions.DontRequireReceiver);
 		_characterState = CharacterAnimState.Sliding;
 		StartCoroutine("RecoverFromSlide");
@@ -552,7 +563,9 @@ public class RunnerController : MonoBehaviour {
 					level_controller.AnnounceCareful(AnnonceDecalType.watchout);
 				}
 			}
-			_animation[tripAnimation.name].time = 0;
+			if (_animation) {
+				_animation[tripAnimation.name].time = 0;
+			}
 			_characterState = CharacterAnimState.TrippingHard;
 			StartCoroutine("RecoverFromTrip");
 		}
@@ -572,7 +585,9 @@ public class RunnerController : MonoBehaviour {
 				ballRigidbody.velocity = controller.transform.forward * 0.6f;
 			}
 			
-			_animation[hitFallAnimation.name].time = 0;
+			if (_animation) {
+				_animation[hitFallAnimation.name].time = 0;
+			}
 			_characterState = CharacterAnimState.HitFall;
 			StartCoroutine("DieFromTrip");
 		}

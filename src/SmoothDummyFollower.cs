@@ -62,7 +62,7 @@ public class SmoothDummyFollower  {
 			// means one second ahead.
 			predictedVelocity = velocity * (1-dampingTime) + ((targetPosition + targetVelocity * prediction) - position) * dampingTime;
 			velocity = predictedVelocity;
-			position += velocity * Time.deltaTime;
+			position += velocity * deltaTime;
 		}
 
 		return position;

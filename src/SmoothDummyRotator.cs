@@ -36,8 +36,8 @@ public class SmoothDummyRotator : MonoBehaviour
 
         float rad = (direction == Direction.clockwise) ? rpm * -1.0f : rpm;
         // Angle comes from total elapsed time rather than accumulating, so frame rate doesn't
-        // matter; rpm 30 gives 30 degrees per second.
-        angle.y = Time.time * rad;
+        // matter; a revolution a minute is 6 degrees per second, so rpm 30 gives 180.
+        angle.y = Time.time * rad * 6.0f;
 
         transform.localEulerAngles = angle;
     }

@@ -233,7 +233,7 @@ public class SoundController : MonoBehaviour {
   }
   public void ResumeAllGameSounds ()
   {
-    // If nothing was playing at pause time, the list is empty and soundsPaused stays true.
+    // If nothing was playing at pause time, the list is empty and there is nothing to play.
     if (paused_sources != null && paused_sources.Count > 0)
     {
       foreach (AudioSource inSource in paused_sources)
@@ -242,8 +242,8 @@ public class SoundController : MonoBehaviour {
       }
       paused_sources.RemoveRange(0, paused_sources.Count-1);      
       paused_sources = null;
-      soundsPaused = false;
     }
+    soundsPaused = false;
   }
 
   /// <summary>

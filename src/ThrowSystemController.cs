@@ -98,7 +98,8 @@ public class ThrowSystemController : MonoBehaviour {
 		radar.RegisterPreEnemy(currentZone.groundAnchor.gameObject);
 		
 		//SETTING DELTAS
-		groundArmySize = MasterController.Difficulty;
+		// One soldier a difficulty level, no more than the zone has anchors.
+		groundArmySize = Mathf.Min(MasterController.Difficulty, currentZoneAnchors.Count);
 		currDeployGroundDelta = deployDelta / groundArmySize;
 		
 		DeployGroundSoldier();
@@ -110,9 +111,8 @@ public class ThrowSystemController : MonoBehaviour {
 		// zone's anchor pool for the rest of the wave.
 		List<Transform> availableAnchors = currentZoneAnchors;
 		
-		// The integer Range excludes the max, so the last anchor is never picked. With only one
-		// anchor, the range 0..0 still returns index 0.
-		int rnd = Random.Range(0,availableAnchors.Count - 1);
+		// The integer Range excludes the max, so Count lets any anchor be picked.
+		int rnd = Random.Range(0,availableAnchors.Count);
 		
 		Transform anchor = availableAnchors[rnd];
 		Vector3 position = anchor.position;
@@ -147,7 +147,7 @@ public class ThrowSystemController : MonoBehaviour {
 		radar.RegisterPreEnemy(currentZone.airAnchor.gameObject);
 		
 		//SETTING DELTAS
-		airArmySize = MasterController.Difficulty;
+		airArmySize = Mathf.Min(MasterController.Difficulty, currentZoneAnchors.Count);
 		currDeployAirDelta = deployDelta / airArmySize;
 		
 		DeployAirSoldier();
@@ -157,7 +157,7 @@ public class ThrowSystemController : MonoBehaviour {
 		
 		List<Transform> availableAnchors = currentZoneAnchors;
 		
-		int rnd = Random.Range(0,availableAnchors.Count - 1);
+		int rnd = Random.Range(0,availableAnchors.Count);
 		
 		Transform anchor = availableAnchors[rnd];
 		Vector3 position = anchor.position;

@@ -16,7 +16,7 @@ public class DunkTests
 		Assert.True(Level.WaitUntil(() => Time.timeScale < 0.5f, 2));
 		Assert.True(camera.IsPredunking);
 		Assert.Contains(AudioLabels.PREDUNK, AudioSource.Played);
-		Dunk.Play(4);
+		Dunk.Play(4, between: KeyCode.Space);
 		Assert.Equal(4, AudioSource.Played.Count(s => s == AudioLabels.ARROW_CORRECT));
 		Assert.True(Level.WaitUntil(() => Play.Shows("WORLD CLASS DUNK"), 40));
 		Assert.Contains(AudioLabels.END_AWESOME, AudioSource.Played);
@@ -59,6 +59,7 @@ public class DunkTests
 		Assert.Equal(lives, MasterController.Lives);
 		Assert.True(Level.WaitUntil(() => Engine.LoadedLevelName == "Level_1" && MasterController.GameStatus == GameState.inGame, 20));
 		HostGame.Step(1);
+		Assert.Equal(1, MasterController.levelCount);
 		Dunk.WinLevel(4);
 		Play.Click("EXIT GAME", "BACK", "NEXT LEVEL");
 		Assert.True(Level.WaitUntil(() => Engine.LoadedLevelName == "Level_2", 2));
@@ -88,6 +89,7 @@ public class DunkTests
 		Assert.Equal(1, MasterController.levelCount);
 		Assert.Single(GameObject.FindObjectsOfType(typeof(LockLoad)));
 		Assert.Equal(2, ChallengeDictionary.GetChain(MasterController.Difficulty)[0].Count);
+		Assert.Contains(KeyCode.LeftArrow, Enumerable.Range(0, 20).SelectMany(n => ChallengeDictionary.GetChain(1)).SelectMany(step => step));
 		Dunk.Play(4);
 
 		MasterController.Difficulty = MasterController.TopDifficultyLevel;

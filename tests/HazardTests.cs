@@ -33,6 +33,12 @@ public class HazardTests
 		Assert.True(Physics.GetIgnoreCollision(thrown[0].collider, robots[0].collider));
 		HostGame.Wait(1.5f);
 		Assert.Empty(All<EnemyArrowRadar>());
+
+		MasterController.Difficulty = 1;
+		ThrowSystemController thrower = Level.Find<ThrowSystemController>();
+		for (int n = 0; n < 100; n++) thrower.ActivateZone(ZoneNumber.zone1);
+		Assert.Contains(All<GroundThrowController>(), r => r.transform.position == thrower.zones[0].groundAnchor.Cast<Transform>().Last().position);
+		Assert.Contains(All<AirThrowController>(), r => r.transform.position == thrower.zones[0].airAnchor.Cast<Transform>().Last().position);
 	}
 
 	[Fact]
@@ -127,7 +133,7 @@ public class HazardTests
 		Assert.Equal(z, Level.Runner.transform.position.z);
 		Play.Click("FULL SCREEN", "SOUNDS OFF");
 		Assert.True(Screen.fullScreen);
-		Assert.Equal(0f, sound.source_music.volume);
+		Assert.True(sound.source_music.mute);
 		Play.Click("QUIT GAME", "BACK", "CONTINUE");
 		HostGame.Step(1);
 		Assert.Equal(1f, Time.timeScale);

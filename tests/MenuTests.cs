@@ -59,13 +59,15 @@ public class MenuTests
 	public void SettingsSoundsOffMutesEverySourceAndOnUnmutes()
 	{
 		Play.Start();
-		Play.Click("SETTINGS", "SOUNDS OFF");
 		AudioSource[] sources = (AudioSource[])Object.FindObjectsOfType(typeof(AudioSource));
+		sources[0].volume = 0.5f;
+		Play.Click("SETTINGS", "SOUNDS OFF");
 		Assert.Equal(7, sources.Length);
-		Assert.All(sources, s => Assert.Equal(0f, s.volume));
+		Assert.All(sources, s => Assert.True(s.mute));
 		Assert.True(Play.Shows("SOUNDS ON"));
 		Play.Click("SOUNDS ON");
-		Assert.All(sources, s => Assert.Equal(1f, s.volume));
+		Assert.All(sources, s => Assert.False(s.mute));
+		Assert.Equal(0.5f, sources[0].volume);
 		Play.Click("BACK");
 		Assert.True(Play.Shows("MAIN MENU"));
 	}

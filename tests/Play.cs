@@ -82,8 +82,8 @@ static class Dunk
 			.Select(e => (KeyCode)System.Enum.Parse(typeof(KeyCode), e.texture.Substring(0, 1) + e.texture.Substring(1).ToLower() + "Arrow")).ToArray();
 	}
 
-	/// <summary>Runs into the pre-key trigger and plays the four steps: the first `right` right, the next `wrong` with a wrong key, the rest left to time out.</summary>
-	public static void Play(int right, int wrong = 0)
+	/// <summary>Runs into the pre-key trigger and plays the four steps: the first `right` right, the next `wrong` with a wrong key, the rest left to time out; `between` is pressed after the first step.</summary>
+	public static void Play(int right, int wrong = 0, KeyCode between = KeyCode.None)
 	{
 		Level.Runner.transform.position = new Vector3(0, 0, LevelScene.PreKeyZ - 0.3f);
 		int keys = System.Math.Min(MasterController.Difficulty, 4);
@@ -94,6 +94,7 @@ static class Dunk
 			if (step < right) foreach (KeyCode key in combo) HostGame.Key(key);
 			else if (step < right + wrong) HostGame.Key(combo[0] == KeyCode.UpArrow ? KeyCode.DownArrow : KeyCode.UpArrow);
 			Assert.True(Level.WaitUntil(() => Shown().Length == 0, 5));
+			if (step == 0 && between != KeyCode.None) HostGame.Key(between);
 		}
 	}
 

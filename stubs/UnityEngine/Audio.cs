@@ -16,6 +16,7 @@ namespace UnityEngine
 
 		public bool loop;
 		public float volume = 1f;
+		public bool mute;
 		AudioClip current;
 		bool playing;
 		bool paused;
