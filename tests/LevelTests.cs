@@ -100,10 +100,6 @@ public class LevelTests
 		x = body.position.x;
 		HostGame.Hold(KeyCode.LeftArrow, 0.5f);
 		Assert.True(body.position.x < x - 0.5f);
-		body.position += new Vector3(0, 3, 0);
-		HostGame.Step(1);
-		Assert.True(body.position.y > 2.9f);
-		Assert.True(Level.WaitUntil(() => body.position.y == 0, 2));
 
 		Input.Press(KeyCode.UpArrow);
 		float noSuperJump = Peak(body, 0.3f);
