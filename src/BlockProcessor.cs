@@ -82,7 +82,7 @@ public class BlockProcessor : MonoBehaviour {
 		}
 	}
 	//-------------------- GENERATE WALL
-	public void GO(int levelDifficulty, Transform achorB, bool grantLifeGo, bool grantJumpGo, bool fullJumpsGo) {
+	public void GO(int levelDifficulty, Transform anchorB, bool grantLifeGo, bool grantJumpGo, bool fullJumpsGo) {
 
 		grantLife = grantLifeGo;
 		grantJump = grantJumpGo;
@@ -91,7 +91,7 @@ public class BlockProcessor : MonoBehaviour {
 		foreach(GameObject block in blockWall2) {
 			// Only z is changed, so the second wall keeps its authored x and y but lines up with
 			// anchor B in depth.
-			Vector3 realPosition = new Vector3(block.transform.position.x, block.transform.position.y, achorB.position.z);
+			Vector3 realPosition = new Vector3(block.transform.position.x, block.transform.position.y, anchorB.position.z);
 			block.transform.position = realPosition;
 		}
 
@@ -317,7 +317,7 @@ public class BlockProcessor : MonoBehaviour {
 						
 				break;
 			}
-			List<GameObject> instantieted_comb = new List<GameObject>();
+			List<GameObject> instantiated_comb = new List<GameObject>();
 			int value = -1;
 			
 			GameObject holder = null;
@@ -350,7 +350,7 @@ public class BlockProcessor : MonoBehaviour {
 					// wall.
 					instantiate.transform.parent = init_anchor;
 					
-					instantieted_comb.Add( instantiate );
+					instantiated_comb.Add( instantiate );
 				}
 			}
 		
@@ -366,7 +366,7 @@ public class BlockProcessor : MonoBehaviour {
 			final_robot.animation.Stop();
 			final_robot_rend.enabled = true;
 			
-			WallOBJPack objPack = new WallOBJPack(i, final_robot, end_anchor, init_anchor, instantieted_comb);
+			WallOBJPack objPack = new WallOBJPack(i, final_robot, end_anchor, init_anchor, instantiated_comb);
 			
 			// The second wall is stored and only moves when MoveWallTwo is called.
 			if(i == 1) {
@@ -452,10 +452,10 @@ public class BlockProcessor : MonoBehaviour {
 	/// Always builds two walls with the debug chain source; debug stays on for later calls on this
 	/// instance.
 	/// </summary>
-	public void GODEBUG(int levelDifficulty, Transform achorB) {
+	public void GODEBUG(int levelDifficulty, Transform anchorB) {
 		
 		foreach(GameObject block in blockWall2) {
-			Vector3 realPosition = new Vector3(block.transform.position.x, block.transform.position.y, achorB.position.z);
+			Vector3 realPosition = new Vector3(block.transform.position.x, block.transform.position.y, anchorB.position.z);
 			block.transform.position = realPosition;
 		}
 		

@@ -28,23 +28,23 @@ public class ChallengeDictionary {
 			
 			
 			string keyStr = combo[i];
-			List<KeyCode> koyCodeList = new List<KeyCode>();
+			List<KeyCode> keyCodeList = new List<KeyCode>();
 			
 			for(int j = 0; j < keyStr.Length ; j++){
 				
-				koyCodeList.Add(GetDefinition(keyStr[j].ToString()));
+				keyCodeList.Add(GetDefinition(keyStr[j].ToString()));
 				
 			}
 			
 			// This is a Fisher–Yates shuffle that changes each step's key order.
-			for(int j = 1; j < koyCodeList.Count; j++) {
+			for(int j = 1; j < keyCodeList.Count; j++) {
 				int k = rng.Next(j+1);
-				KeyCode val = koyCodeList[j];
-				koyCodeList[j] = koyCodeList[k];
-				koyCodeList[k] = val;
+				KeyCode val = keyCodeList[j];
+				keyCodeList[j] = keyCodeList[k];
+				keyCodeList[k] = val;
 			}
 			
-			answ.Add(koyCodeList);
+			answ.Add(keyCodeList);
 		}
 		
 		return answ;

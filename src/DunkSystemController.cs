@@ -53,8 +53,8 @@ public class DunkSystemController : MonoBehaviour {
 				if(Input.anyKeyDown){
 					if(!locked){
 						locked = true;
-						KeyCode koyCode = challengeKeyList[keyStep];
-						if(Input.GetKeyDown(koyCode)){
+						KeyCode keyCode = challengeKeyList[keyStep];
+						if(Input.GetKeyDown(keyCode)){
 							
 							if(gui_controller){
 								gui_controller.CaptureKey(keyStep);

@@ -303,13 +303,13 @@ public class GUIController : MonoBehaviour
 	private int arrowChallengeSoundCount = -1;
 
 
-	private bool balckUp
+	private bool blackUp
 	{
 		get;
 		set;
 	}
 
-	private bool balckTranspUp
+	private bool blackTranspUp
 	{
 		get;
 		set;
@@ -338,9 +338,9 @@ public class GUIController : MonoBehaviour
 	}
 	
 
-	public void GUIShowHighScores(int hight_score) 
+	public void GUIShowHighScores(int high_score) 
 	{
-		mainMenuHighScoreDisplay = score_controller.FormatScore(hight_score);
+		mainMenuHighScoreDisplay = score_controller.FormatScore(high_score);
 		mainMenuShowHighScore = true;
 	}
 
@@ -1165,11 +1165,11 @@ public class GUIController : MonoBehaviour
 		anchorPoint.y = centerPoint.y - guiResolution.y*0.5f;
 
 		//Keep the surface elements and only change when a new surface is required.
-		if(balckUp)
+		if(blackUp)
 			GUI.Box(new Rect(0, 0, Screen.width, Screen.height), string.Empty, blackStyle);
 		
 		//Keep the surface elements for loading between the two loading screens
-		if(balckTranspUp)
+		if(blackTranspUp)
 			GUI.Box(new Rect(0, 0, Screen.width, Screen.height), string.Empty, blackTransparentStyle);
 
 		switch(state)
@@ -1178,8 +1178,8 @@ public class GUIController : MonoBehaviour
 			break;
 		case GUIState.mainMenu:
 
-			balckUp = true;
-			balckTranspUp = false;
+			blackUp = true;
+			blackTranspUp = false;
 
 			//Background texture
 			blackStyle.normal.background = guiBGTextures[0];
@@ -1225,7 +1225,7 @@ public class GUIController : MonoBehaviour
 
 		case GUIState.howToPlay:
 
-			balckUp = true;
+			blackUp = true;
 			
 			//Background texture
 			blackStyle.normal.background = guiBGTextures[1];
@@ -1251,7 +1251,7 @@ public class GUIController : MonoBehaviour
 
 		case GUIState.characterSelectMenu:
 
-			balckUp = true;
+			blackUp = true;
 			
 			//Background texture
 			blackStyle.normal.background = guiBGTextures[2];
@@ -1282,7 +1282,7 @@ public class GUIController : MonoBehaviour
 
 		case GUIState.teamselect:
 
-			balckUp = true;
+			blackUp = true;
 
 			//Background texture
 			blackStyle.normal.background = guiBGTextures[3];
@@ -1337,7 +1337,7 @@ public class GUIController : MonoBehaviour
 
 		case GUIState.loadingLevel:
 
-			balckUp = true;
+			blackUp = true;
 
 			//Background texture
 			blackStyle.normal.background = guiBGTextures[4];
@@ -1354,7 +1354,7 @@ public class GUIController : MonoBehaviour
 
 		case GUIState.errorloadinglevel:
 
-			balckUp = true;
+			blackUp = true;
 			//Background texture
 			blackStyle.normal.background = guiBGTextures[5];
 			
@@ -1377,7 +1377,7 @@ public class GUIController : MonoBehaviour
 			break;
 		case GUIState.animatic:
 
-			balckUp = false;
+			blackUp = false;
 
 			//Robot Announcemente
 			if(robotTextUp)
@@ -1394,14 +1394,14 @@ public class GUIController : MonoBehaviour
 			break;
 		case GUIState.inGame:
 
-			if(balckTranspUp)
+			if(blackTranspUp)
 			{
-				balckTranspUp = false;
+				blackTranspUp = false;
 			}
 
-			if(balckUp)
+			if(blackUp)
 			{
-				balckUp = false;
+				blackUp = false;
 				blackStyle.normal.background = null;
 			}
 
@@ -1751,8 +1751,8 @@ public class GUIController : MonoBehaviour
 			//Image in the middle of the screen
 			//static
 
-			balckUp = true;
-			balckTranspUp = false;
+			blackUp = true;
+			blackTranspUp = false;
 			blackStyle.normal.background = guiBGTextures[6];
 			GUI.Box(new Rect(anchorPoint.x, anchorPoint.y, guiResolution.x, guiResolution.y), guiTextures[6], genericStyle);
 
@@ -1823,7 +1823,7 @@ public class GUIController : MonoBehaviour
 			break;
 
 		case GUIState.alertEndLevelWinExit:
-			balckTranspUp = true;
+			blackTranspUp = true;
 			if(GUI.Button(new Rect(centerPoint.x-buttonThinStyle.fixedWidth*0.5f,anchorPoint.y+160,buttonThinStyle.fixedWidth,buttonThinStyle.fixedHeight),"YES, MAIN MENU",buttonThinStyle))
 			{
 				command = GUICommand.mainmenu;
@@ -1840,7 +1840,7 @@ public class GUIController : MonoBehaviour
 
 		case GUIState.endLevelLoose:
 
-			balckUp = true;
+			blackUp = true;
 			//Background texture
 			blackStyle.normal.background = guiBGTextures[7];
 			
@@ -1858,7 +1858,7 @@ public class GUIController : MonoBehaviour
 
 		case GUIState.mainmenusettings:
 
-			balckUp = true;
+			blackUp = true;
 			//Background texture
 			blackStyle.normal.background = guiBGTextures[8];
 			
@@ -1907,7 +1907,7 @@ public class GUIController : MonoBehaviour
 
 		case GUIState.alertEraseSaves:
 
-			balckUp = true;
+			blackUp = true;
 			//Background texture
 			blackStyle.normal.background = guiBGTextures[8];
 			
@@ -1935,7 +1935,7 @@ public class GUIController : MonoBehaviour
 
 		case GUIState.pausedGame:
 
-			balckTranspUp = true;
+			blackTranspUp = true;
 			
 			//Image in the middle of the screen
 			//static
@@ -1980,7 +1980,7 @@ public class GUIController : MonoBehaviour
 
 		case GUIState.alertMainMenu:
 
-			balckTranspUp = true;
+			blackTranspUp = true;
 			if(GUI.Button(new Rect(centerPoint.x-buttonThinStyle.fixedWidth*0.5f,anchorPoint.y+160,buttonThinStyle.fixedWidth,buttonThinStyle.fixedHeight),"YES, MAIN MENU",buttonThinStyle))
 			{
 				command = GUICommand.mainmenupause;
@@ -1998,8 +1998,8 @@ public class GUIController : MonoBehaviour
 
 		case GUIState.endGame:
 
-			balckUp = true;
-			balckTranspUp = false;
+			blackUp = true;
+			blackTranspUp = false;
 
 			blackStyle.normal.background = guiBGTextures[10];
 			

@@ -28,7 +28,7 @@ public class GrabHoopSystem : MonoBehaviour {
 	float fastestSpeed;
 	float goAwaySpeed = 6.0f;
 	
-	float speedRadious = 40.0f;
+	float speedRadius = 40.0f;
 	float slowestSpeed = 5.0f;
 	float constantSpeed = 2.0f;
 	
@@ -87,7 +87,7 @@ public class GrabHoopSystem : MonoBehaviour {
 			
 			float dist = Vector3.Distance(playerPosition, robotPosition);
 			
-			if(dist > speedRadious) {
+			if(dist > speedRadius) {
 				
 				speed = slowestSpeed;	
 			
@@ -95,7 +95,7 @@ public class GrabHoopSystem : MonoBehaviour {
 				
 				// Speed rises as dist shrinks: with player speed 10 at dist 20, speed is 10 + 2 *
 				// 40 / 20 = 14. At dist 0 this divides by zero.
-				fastestSpeed = playerRunController.moveSpeed + constantSpeed * (speedRadious / dist);
+				fastestSpeed = playerRunController.moveSpeed + constantSpeed * (speedRadius / dist);
 				speed = fastestSpeed;
 			}
 		

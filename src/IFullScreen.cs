@@ -8,7 +8,7 @@ public class IFullScreen : MonoBehaviour {
 	    set { Screen.fullScreen = value; }
 	}
 
-	private Resolution intiResolution;
+	private Resolution initResolution;
 	Resolution[] res;
 	List<Resolution> res_supported;
 	private Resolution fs_res;
@@ -23,7 +23,7 @@ public class IFullScreen : MonoBehaviour {
 	
 	void Awake()
 	{
-		intiResolution = Screen.currentResolution;
+		initResolution = Screen.currentResolution;
 		res = Screen.resolutions;
 		
 		res_supported = new List<Resolution>();
@@ -47,7 +47,7 @@ public class IFullScreen : MonoBehaviour {
 			fs_res = new Resolution();
 			fs_res.width = 1024;
 			fs_res.height = 640;
-			fs_res.refreshRate = intiResolution.refreshRate;
+			fs_res.refreshRate = initResolution.refreshRate;
 		}
 		
 	}
@@ -67,7 +67,7 @@ public class IFullScreen : MonoBehaviour {
 			passResLow = true;
 			passResFull = false;
 			// Leaving full screen restores the desktop resolution captured in Awake.
-			Screen.SetResolution (intiResolution.width, intiResolution.height, false, intiResolution.refreshRate);
+			Screen.SetResolution (initResolution.width, initResolution.height, false, initResolution.refreshRate);
 		}
 	}
 }

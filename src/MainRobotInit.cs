@@ -136,7 +136,7 @@ public class MainRobotInit : MonoBehaviour {
 		float restJets = fly_In.length + idle.length + chosenAnimation.length - 0.5f;
 		
 		yield return new WaitForSeconds(restJets);
-		EmmitJets();
+		EmitJets();
 	}
 
 	IEnumerator Die() {
@@ -148,7 +148,7 @@ public class MainRobotInit : MonoBehaviour {
 		KillJets();
 	}
 		
-	void EmmitJets() {
+	void EmitJets() {
 		
 		jet_Hand_L.emit = true;
 		jet_Hand_R.emit = true;

@@ -36,7 +36,7 @@ public class RunnerController : MonoBehaviour {
 	private float multiplier = 0.01f; 
 	private float initRunMaxAnimationSpeed = 1.0f; // animation will wait until the speed catches nth animation speed control
 	private float runMaxAnimationSpeed = 1.0f;
-	private float spritWeightShift = 0.0f;
+	private float sprintWeightShift = 0.0f;
 	private float jumpAnimationSpeed = 1.0f;
 	private float jumpHeight = 1.3f;
 	private float superJumpHeight = 2.5f;
@@ -218,7 +218,7 @@ public class RunnerController : MonoBehaviour {
 				_animation.CrossFade (idleAnimation.name, 0.2f , PlayMode.StopAll);
 				ResetRunMultiplier ();
 			} else if (_characterState == CharacterAnimState.Running) {
-				spritWeightShift = 0.0f;
+				sprintWeightShift = 0.0f;
 				_animation[runAnimation.name].speed = outRunAnimSpeed;
 				_animation[runAnimation.name].weight = 1.0f;
 				_animation.CrossFade (runAnimation.name, 0.2f, PlayMode.StopAll);
@@ -226,9 +226,9 @@ public class RunnerController : MonoBehaviour {
 				_animation[sprintAnimation.name].speed = 1.0f + (outRunAnimSpeed * 0.1f);
 				// Each frame moves the sprint weight 20% closer to full, so switching from run to
 				// sprint fades in over several frames.
-				spritWeightShift = Mathf.Lerp(spritWeightShift, 1.0f, 0.2f);
-				_animation[runAnimation.name].weight = 1.0f - spritWeightShift;
-				_animation.Blend (sprintAnimation.name, spritWeightShift);
+				sprintWeightShift = Mathf.Lerp(sprintWeightShift, 1.0f, 0.2f);
+				_animation[runAnimation.name].weight = 1.0f - sprintWeightShift;
+				_animation.Blend (sprintAnimation.name, sprintWeightShift);
 			} else if (_characterState == CharacterAnimState.TrippingHard) {
 				_animation.CrossFade (tripAnimation.name, 0.2f, PlayMode.StopAll);
 			} else if (_characterState == CharacterAnimState.HitFall) {

@@ -13,7 +13,7 @@ public class SceneLoadController : MonoBehaviour {
 	private float simulateCount = 3;
 	private bool isCounting;
 	private bool sceneDownloaded;
-	private int qeueIndex;
+	private int queueIndex;
 	private WWW loader;
 	private bool levelExists;
 	private List<SceneAssetBundle> scenes = new List<SceneAssetBundle>();
@@ -76,7 +76,7 @@ public class SceneLoadController : MonoBehaviour {
 				// After a one second delay, count rises by 0.1 every 0.1 seconds, so the bar fills
 				// about four seconds after the call.
 				InvokeRepeating("LoadingSimulationCount",1,0.1f);
-				qeueIndex = index; 
+				queueIndex = index; 
 				sceneDownloaded = true;
 			}
 			else {
@@ -85,7 +85,7 @@ public class SceneLoadController : MonoBehaviour {
 				downloadpercent = 0;
 				isCounting = true;
 				InvokeRepeating("LoadingSimulationCount",1,0.1f);
-				qeueIndex = index; 
+				queueIndex = index; 
 				downloading = true;
 				StartCoroutine("DownloadScene");
 			}
@@ -94,7 +94,7 @@ public class SceneLoadController : MonoBehaviour {
 
 	IEnumerator DownloadScene()
 	{
-		string sceneURL = GlobalsController.abServerURL + "assetbundle/" + nameMap.map[qeueIndex] + ".unity3d";
+		string sceneURL = GlobalsController.abServerURL + "assetbundle/" + nameMap.map[queueIndex] + ".unity3d";
 		
 		Debug.Log(sceneURL);
 		loader = WWW.LoadFromCacheOrDownload(sceneURL, assetBundleVersion);
@@ -111,7 +111,7 @@ public class SceneLoadController : MonoBehaviour {
 			downloaderror = true;
 		} else {
 			SceneAssetBundle sceneData = new SceneAssetBundle(); 
-			sceneData.sceneName = nameMap.map[qeueIndex];
+			sceneData.sceneName = nameMap.map[queueIndex];
 			sceneData.sceneData = loader.assetBundle;
 			scenes.Add(sceneData);
 			// If the timer has already finished, nothing else will load the level, so it loads
@@ -121,7 +121,7 @@ public class SceneLoadController : MonoBehaviour {
 				sceneDownloaded = true;
 			}
 			else {
-				Application.LoadLevel(nameMap.map[qeueIndex]);
+				Application.LoadLevel(nameMap.map[queueIndex]);
 			}
 		}
 
@@ -140,7 +140,7 @@ public class SceneLoadController : MonoBehaviour {
 			// download.
 			if (sceneDownloaded) {
 				sceneDownloaded = false;
-				Application.LoadLevel(nameMap.map[qeueIndex]);
+				Application.LoadLevel(nameMap.map[queueIndex]);
 			}
 		}
 		else {

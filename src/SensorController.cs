@@ -3,7 +3,7 @@ using System.Collections;
 
 /// <summary>
 /// Trigger-driven spawner: phase one builds and sends the first wall, phase two sends the second
-/// and removes this object after sectionifetime seconds.
+/// and removes this object after sectionLifetime seconds.
 /// </summary>
 public class SensorController : MonoBehaviour {
 	
@@ -18,7 +18,7 @@ public class SensorController : MonoBehaviour {
 	
 	LevelController level_controller;
 	
-	float sectionifetime = 20.0f;
+	float sectionLifetime = 20.0f;
 
 	// Use this for initialization
 	void Start () {
@@ -71,7 +71,7 @@ public class SensorController : MonoBehaviour {
 	}
 	
 	IEnumerator AutoDestruct() {
-		yield return new WaitForSeconds(sectionifetime);
+		yield return new WaitForSeconds(sectionLifetime);
 		
 		Destroy(gameObject);
 	}
