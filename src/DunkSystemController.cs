@@ -19,7 +19,7 @@ public class DunkSystemController : MonoBehaviour {
 	private bool stepRecorded = false;
 	
 	private bool locked = false;
-	private KeyCode keyLockedStr;
+	private KeyCode lockedKeyCode;
 	private int keyStep = 0;
 	
 	private float timeScaleSpam = 0.3f;
@@ -82,8 +82,8 @@ public class DunkSystemController : MonoBehaviour {
 		// Releasing the key recorded by OnGUI unlocks input for the next press; a press that left
 		// no key code (a mouse click) unlocks on the next frame without a new press.
 		if(locked){
-			if(keyLockedStr != 0 ? Input.GetKeyUp(keyLockedStr) : !Input.anyKeyDown){
-				keyLockedStr = 0;
+			if(lockedKeyCode != 0 ? Input.GetKeyUp(lockedKeyCode) : !Input.anyKeyDown){
+				lockedKeyCode = 0;
 				locked = false;
 			}
 		}
@@ -223,8 +223,8 @@ public class DunkSystemController : MonoBehaviour {
 		// Event.current gives the actual key pressed, which Update compares against for the
 		// release check. Only a press that Update locked on is recorded.
 		if(recordingChallenge){
-			if(locked && keyLockedStr == 0 && Input.anyKeyDown){
-				keyLockedStr = Event.current.keyCode;
+			if(locked && lockedKeyCode == 0 && Input.anyKeyDown){
+				lockedKeyCode = Event.current.keyCode;
 			}
 		}
 	}

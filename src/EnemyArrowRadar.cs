@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class EnemyArrowRadar : MonoBehaviour {
 	
-	private GameObject followin_go;
+	private GameObject following_go;
 	private bool activated = false;
 
 	// Use this for initialization
@@ -10,7 +10,7 @@ public class EnemyArrowRadar : MonoBehaviour {
 	}
 	
 	public void Init (GameObject go) {
-		followin_go = go;
+		following_go = go;
 		activated = true;
 	}
 	
@@ -19,17 +19,17 @@ public class EnemyArrowRadar : MonoBehaviour {
 		// The arrow removes itself once its enemy is destroyed; it follows only the enemy's X/Z
 		// and keeps its own radar height.
 		if (activated) {
-			if (followin_go == null) {
+			if (following_go == null) {
 				activated = false;
 				Destroy (gameObject);
 				return;
 			}
 			
 			Vector3 position = transform.position;
-			position.x = followin_go.transform.position.x;
-			position.z = followin_go.transform.position.z;
+			position.x = following_go.transform.position.x;
+			position.z = following_go.transform.position.z;
 			transform.position = position;
-			transform.rotation = followin_go.transform.rotation;
+			transform.rotation = following_go.transform.rotation;
 		}
 	}
 }

@@ -11,7 +11,7 @@ public class Radar : MonoBehaviour {
 	public GameObject mainArrow;
 	public GameObject preEnemyArrowPrefab;
 	public GameObject enemyArrowPrefab;
-	private GameObject gos = null;
+	private GameObject following_go = null;
 	private GameObject preblipInstance = null;
 	private bool activated = false;
 	
@@ -21,7 +21,7 @@ public class Radar : MonoBehaviour {
 	}
 	
 	public void InitRadar (GameObject go) {
-		gos = go;
+		following_go = go;
 		Activate();
 	}
 	
@@ -41,15 +41,15 @@ public class Radar : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// gos must be set via InitRadar before Activate alone is called, or this dereferences
-		// null.
+		// following_go must be set via InitRadar before Activate alone is called, or this
+		// dereferences null.
 		if (activated) {
 			// Se the arrow movement via Char.
 			Vector3 position = mainArrow.transform.position;
-			position.x = gos.transform.position.x;
-			position.z = gos.transform.position.z;
+			position.x = following_go.transform.position.x;
+			position.z = following_go.transform.position.z;
 			mainArrow.transform.position = position;
-			mainArrow.transform.rotation = gos.transform.rotation;
+			mainArrow.transform.rotation = following_go.transform.rotation;
 		}
 	}
 	

@@ -34,10 +34,10 @@ public class SmoothDummyRotator : MonoBehaviour
         // Read first so x and z keep their values.
         Vector3 angle = transform.localEulerAngles;
 
-        float rad = (direction == Direction.clockwise) ? rpm * -1.0f : rpm;
+        float signedRpm = (direction == Direction.clockwise) ? rpm * -1.0f : rpm;
         // Angle comes from total elapsed time rather than accumulating, so frame rate doesn't
         // matter; a revolution a minute is 6 degrees per second, so rpm 30 gives 180.
-        angle.y = Time.time * rad * 6.0f;
+        angle.y = Time.time * signedRpm * 6.0f;
 
         transform.localEulerAngles = angle;
     }
