@@ -172,7 +172,7 @@ public class DunkSystemController : MonoBehaviour {
 		// dunkFactor is the fraction of steps passed, scaled by the World enum value. For example,
 		// 3 of 4 passed gives floor(0.75 × World). This assumes every step has a challengeInput
 		// entry; if the dunk comes too early, indexing it throws.
-		float dunkFactor = (float) successInput * ((float)dunkType) / (float) challengeString.Count;
+		float dunkFactor = successInput * (float)dunkType / challengeString.Count;
 		
 		StartCoroutine(FadeTime(dunkSlowMoSpeed,.5f));
 		

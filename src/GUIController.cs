@@ -862,7 +862,7 @@ public class GUIController : MonoBehaviour
 
 		currentLevelTexture = endLevelDiffBadage[MasterController.Difficulty-1];
 
-		StartCoroutine("WaitToNextBadage",(int)0);
+		StartCoroutine("WaitToNextBadage",0);
 
 
 		state = GUIState.endLevelWin;
@@ -916,7 +916,7 @@ public class GUIController : MonoBehaviour
 			// Splits the coin total into 20 equal steps rounded to whole points; for 1000 the step
 			// is 50, so the shown values run 0, 50, ... 950 before the real total replaces them. A
 			// total under 10 rounds the step to 0, and the count stays at 0 until that final swap.
-			int scoreSteps = Mathf.RoundToInt((float)score_controller.levelCoinsValueTot/20f);
+			int scoreSteps = Mathf.RoundToInt(score_controller.levelCoinsValueTot/20f);
 
 			for(int k=0;k<20;k++)
 			{
@@ -928,7 +928,7 @@ public class GUIController : MonoBehaviour
 		}
 		else
 		{
-			StartCoroutine("WaitToNextBadage",(int)1);
+			StartCoroutine("WaitToNextBadage",1);
 		}
 	}
 
@@ -954,7 +954,7 @@ public class GUIController : MonoBehaviour
 		else
 		{
 			coinScoreDisplay = score_controller.FormatScore(score_controller.levelCoinsValueTot);
-			StartCoroutine("WaitToNextBadage",(int)1);
+			StartCoroutine("WaitToNextBadage",1);
 		}
 	}
 
@@ -964,7 +964,7 @@ public class GUIController : MonoBehaviour
 		{
 			endLevelJumpScoreValues = new int[20];
 			
-			int scoreSteps = Mathf.RoundToInt((float)score_controller.jumpsLeftValueTot/20f);
+			int scoreSteps = Mathf.RoundToInt(score_controller.jumpsLeftValueTot/20f);
 			
 			for(int k=0;k<20;k++)
 			{
@@ -976,7 +976,7 @@ public class GUIController : MonoBehaviour
 		}
 		else
 		{
-			StartCoroutine("WaitToNextBadage",(int)2);
+			StartCoroutine("WaitToNextBadage",2);
 		}
 	}
 
@@ -997,7 +997,7 @@ public class GUIController : MonoBehaviour
 		else
 		{
 			jumpScoreDisplay = score_controller.FormatScore(score_controller.jumpsLeftValueTot);
-			StartCoroutine("WaitToNextBadage",(int)2);
+			StartCoroutine("WaitToNextBadage",2);
 		}
 	}
 
@@ -1010,7 +1010,7 @@ public class GUIController : MonoBehaviour
 
 			endLevelDunkScoreValues = new int[20];
 			
-			int scoreSteps = Mathf.RoundToInt((float)score_controller.levelDunkClassValueTot/20f);
+			int scoreSteps = Mathf.RoundToInt(score_controller.levelDunkClassValueTot/20f);
 			
 			for(int k=0;k<20;k++)
 			{
@@ -1039,7 +1039,7 @@ public class GUIController : MonoBehaviour
 		else
 		{
 			dunkScoreDisplay = score_controller.FormatScore(score_controller.levelDunkClassValueTot);
-			StartCoroutine("WaitToNextBadage",(int)3);
+			StartCoroutine("WaitToNextBadage",3);
 		}
 	}
 
@@ -1047,7 +1047,7 @@ public class GUIController : MonoBehaviour
 	{
 		endLevelScoreValues = new int[20];
 		
-		int scoreSteps = Mathf.RoundToInt((float)score_controller.levelEndScore/20f);
+		int scoreSteps = Mathf.RoundToInt(score_controller.levelEndScore/20f);
 		
 		for(int k=0;k<20;k++)
 		{
@@ -1085,7 +1085,7 @@ public class GUIController : MonoBehaviour
 			}
 			else
 			{
-				StartCoroutine("WaitToNextBadage",(int)4);
+				StartCoroutine("WaitToNextBadage",4);
 			}
 		}
 	}
@@ -1095,7 +1095,7 @@ public class GUIController : MonoBehaviour
 		showHighScoreLabel = true;
 		sound_controller.PlayOneShot(AudioLabels.NEW_HIGH_SCORE);
 		yield return new WaitForSeconds(1f);
-		StartCoroutine("WaitToNextBadage",(int)4);
+		StartCoroutine("WaitToNextBadage",4);
 	}
 
 	/// <summary>

@@ -45,8 +45,8 @@ public class GroundThrowController : MonoBehaviour {
 		
 		// The real block spawns at the dummy's pose and the dummy is hidden, so the held block
 		// looks like it is thrown.
-		block = (GameObject) Instantiate(block_prefab, (dummyBlock).transform.position, (dummyBlock).transform.rotation);
-		(dummyBlock).enabled = false;
+		block = (GameObject) Instantiate(block_prefab, dummyBlock.transform.position, dummyBlock.transform.rotation);
+		dummyBlock.enabled = false;
 		
 		Rigidbody blockRB = (Rigidbody) block.GetComponent(typeof(Rigidbody));
 		

@@ -36,7 +36,7 @@ public class SceneLoadController : MonoBehaviour {
 			if (levelExists)
 			{
 				// A cached level has nothing to fetch, so the timer alone drives 0 to 100 percent.
-				percentajebase = ((count) / (simulateCount)) * 100;
+				percentajebase = (count / simulateCount) * 100;
 				downloadpercent = Mathf.FloorToInt(percentajebase);
 			} else {
 				// A download splits the bar: the timer gives up to 50 and loader progress up to
