@@ -179,8 +179,7 @@ public class BlockProcessor : MonoBehaviour {
 				
 				if(lifeGrantedWall == -1) {
 					// Random.Range with ints excludes the max, so wallNum lets any wall be picked.
-					int randLifeWall = Random.Range( 0, wallNum );
-					lifeGrantedWall = randLifeWall;
+					lifeGrantedWall = Random.Range( 0, wallNum );
 				}
 				
 				if(lifeGrantedWall == i)  {
@@ -218,8 +217,7 @@ public class BlockProcessor : MonoBehaviour {
 						// wall.
 						jumpGrantedWall = lifeGrantedWall == 0 ? 1 : 0;
 					} else {
-						int randJumpWall = Random.Range( 0, wallNum );
-						jumpGrantedWall = randJumpWall;
+						jumpGrantedWall = Random.Range( 0, wallNum );
 					}					
 				}
 				

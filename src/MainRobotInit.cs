@@ -72,7 +72,6 @@ public class MainRobotInit : MonoBehaviour {
 		StartCoroutine("KillJetsOnPlace");
 		StartCoroutine("RestartJetsOnPlace");
 		
-		respondTime = 0.0f;
 		// The level is told to continue halfway through the cycle clip, before the fly out.
 		respondTime = fly_In.length + idle.length + chosenAnimation.length * 0.5f;
 		

@@ -136,8 +136,7 @@ public class ScoreController : MonoBehaviour {
 
 	public string FormatScore (int val)
 	{
-		string s = val.ToString("#,0", new CultureInfo(string.Empty));
-		return s;
+		return val.ToString("#,0", new CultureInfo(string.Empty));
 	}
 	
 	public void CalculateLevelScore ()

@@ -80,12 +80,10 @@ public class ThrowSystemController : MonoBehaviour {
 	}
 	
 	bool ShouldActivate(){
-		bool answ = false;
 		// The float Range includes 10, so even results (about half) activate the zone.
 		float rnd = Random.Range(0,10);
-		answ = (rnd % 2) == 0;
 		
-		return answ;
+		return (rnd % 2) == 0;
 	}
 	
 	
