@@ -1099,13 +1099,13 @@ public class GUIController : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The difficulty badge is only raised after the last scene of the set and only below
-	/// difficulty 4, because endLevelDiffBadage is indexed by Difficulty and must hold one more
+	/// The difficulty badge is only raised after the last scene of the set and only below the
+	/// top difficulty, because endLevelDiffBadage is indexed by Difficulty and must hold one more
 	/// entry than the current level.
 	/// </summary>
 	private void GUINewDifficultyLevel()
 	{
-		if(MasterController.levelCount == SceneNameMap.sceneCount && MasterController.Difficulty < 4)
+		if(MasterController.levelCount == SceneNameMap.sceneCount && MasterController.Difficulty < MasterController.TopDifficultyLevel)
 		{
 			currentLevelTexture = endLevelDiffBadage[MasterController.Difficulty];
 			sound_controller.PlayOneShot(AudioLabels.LEVEL_UP);
@@ -1430,8 +1430,8 @@ public class GUIController : MonoBehaviour
 				//SKILL
 				GUI.Box(new Rect(Screen.width-120,25,inGameLabelSkill.width,inGameLabelSkill.height), inGameLabelSkill, genericStyle);
 				
-				GUI.Box (new Rect((Screen.width-120)+inGameLabelSkill.width+6,23,50,12),MasterController.Difficulty+"/4",inGameTextBGStyleLeft);
-				GUI.Box (new Rect((Screen.width-120)+inGameLabelSkill.width+5,22,50,12),MasterController.Difficulty+"/4",inGameTextStyleLeft);
+				GUI.Box (new Rect((Screen.width-120)+inGameLabelSkill.width+6,23,50,12),MasterController.Difficulty+"/"+MasterController.TopDifficultyLevel,inGameTextBGStyleLeft);
+				GUI.Box (new Rect((Screen.width-120)+inGameLabelSkill.width+5,22,50,12),MasterController.Difficulty+"/"+MasterController.TopDifficultyLevel,inGameTextStyleLeft);
 				
 				// inGameSkillBar is indexed from one by levelCount, so levelCount must be at least
 				// 1.
